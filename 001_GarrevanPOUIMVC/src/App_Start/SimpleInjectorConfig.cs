@@ -1,0 +1,26 @@
+using IoC;
+using SimpleInjector;
+using SimpleInjector.Integration.Web;
+using System.Web;
+using SimpleInjector.Lifestyles;
+using System.Web.Http;
+
+
+namespace Garrevan.PO.UI.MVC.App_Start
+{
+    public class SimpleInjectorConfig
+    {
+
+        public static void RegisterComponents()
+        {
+            var container = new Container();
+
+            container.Options.DefaultScopedLifestyle = Lifestyle.CreateHybrid(
+                new ThreadScopedLifestyle(),
+                new WebRequestLifestyle()
+            );
+
+            Bootstraper.Register(container);
+        }
+    }
+}

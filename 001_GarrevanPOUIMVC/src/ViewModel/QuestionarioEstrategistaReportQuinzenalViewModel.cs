@@ -1,0 +1,15 @@
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Web;
+using Garrevan.PO.Domain.Entities;
+
+namespace Garrevan.PO.UI.MVC.ViewModel
+{
+    /// <summary>
+    /// Carries only an identifier.
+    /// </summary>
+    public class QuestionarioEstrategistaReportQuinzenalViewModel
+    {
+        public int IdQuestionarioEstrategistaReportQuinzenal { get; set; }
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Net.Mail;
+using System.Net;
+
+namespace Garrevan.PO.Infra.WebExchange
+{
+    public class EnvioSMTP
+    {
+        /// <summary>
+        /// Returns true only when Send completes; any exception (bad address, connection,
+        /// authentication or the 5000 ms timeout) yields false with no detail.
+        /// </summary>
+        public bool EnviaEmail(string corpo)
+        {
+            try
+            {
+                MailMessage mail = new MailMessage();
+                mail.From = new MailAddress("conta.teste@mail.example");
+
+                mail.To.Add(new MailAddress("conta.teste@mail.example"));
+                mail.To.Add(new MailAddress("destinatario@empresa.example"));
+
+                Console.WriteLine("Subject");
+                mail.Subject = "Relatório Quinzenal";
+                Console.WriteLine("Your message");
+                mail.IsBodyHtml = true;
+                mail.Body = corpo;
+                SmtpClient smtp = new SmtpClient();
+
+                // On port 587 with EnableSsl, SmtpClient connects in plain text and then upgrades
+                // with STARTTLS.
+                smtp.Host = "smtp.gmail.com";
+                smtp.Port = 587;
+
+                smtp.Timeout = 5000;
+                smtp.UseDefaultCredentials = false;
+                smtp.Credentials = new NetworkCredential("conta.teste@mail.example", "<SMTP_PASSWORD>");
+                smtp.EnableSsl = true;
+                Console.WriteLine("Sending email...");
+                smtp.Send(mail);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+    }
+}

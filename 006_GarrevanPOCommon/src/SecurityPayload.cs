@@ -1,0 +1,3 @@
+namespace Garrevan.PO.Common
+{
+}
