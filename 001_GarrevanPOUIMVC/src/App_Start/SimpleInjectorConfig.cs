@@ -4,6 +4,7 @@ using SimpleInjector.Integration.Web;
 using System.Web;
 using SimpleInjector.Lifestyles;
 using System.Web.Http;
+using System.Web.Mvc;
 
 
 namespace Garrevan.PO.UI.MVC.App_Start
@@ -21,6 +22,8 @@ namespace Garrevan.PO.UI.MVC.App_Start
             );
 
             Bootstraper.Register(container);
+
+            DependencyResolver.SetResolver(t => ((System.IServiceProvider)container).GetService(t), t => container.GetAllInstances(t));
         }
     }
 }

@@ -13,8 +13,7 @@ namespace Garrevan.PO.UI.MVC.AutoMapper
             get { return "ViewModelToDomainMappings"; }
         }
 
-        [Obsolete]
-        protected override void Configure()
+        public DomainToViewModelMappingProfile()
         {
             CreateMap<UsuarioViewModel, Usuario>();
             CreateMap<PerfilViewModel, Perfil>();

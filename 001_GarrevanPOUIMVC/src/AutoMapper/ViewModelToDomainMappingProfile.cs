@@ -13,8 +13,7 @@ namespace Garrevan.PO.UI.MVC.AutoMapper
             get { return "DomainToViewModelMappings"; }
         }
 
-        [Obsolete]
-        protected override void Configure()
+        public ViewModelToDomainMappingProfile()
         {
             CreateMap<Usuario, UsuarioViewModel>();
             CreateMap<Perfil, PerfilViewModel>();

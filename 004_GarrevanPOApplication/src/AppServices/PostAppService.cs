@@ -91,7 +91,7 @@ namespace Garrevan.PO.Application.AppServices
             var listPost = new List<int>();
             // Profile id compared against the administrator enum value; any other profile sees
             // shared posts only.
-            if ((int)EnumPerfil.ADMINISTRADOR == usuario.IdPerfil)
+            if ((int)EnumPerfil.Master == usuario.IdPerfil)
             {
                 // Administrator list skips the shared-post query result and takes all posts whose
                 // DataExclusao is null.

@@ -2,7 +2,6 @@ using Garrevan.PO.Application.Interfaces;
 using Garrevan.PO.Common;
 using Garrevan.PO.Domain.DTOs;
 using Garrevan.PO.Domain.Entities;
-using Garrevan.PO.Domain.Enumerado;
 using Garrevan.PO.Domain.Interfaces.IServices;
 using Garrevan.PO.Infra.WebExchange;
 using System;

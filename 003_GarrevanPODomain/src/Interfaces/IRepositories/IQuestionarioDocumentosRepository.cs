@@ -1,0 +1,8 @@
+using Garrevan.PO.Domain.Entities;
+
+namespace Garrevan.PO.Domain.Interfaces.IRepositories
+{
+    public interface IQuestionarioDocumentosRepository : IRepositoryBase<QuestionarioDocumentos>
+    {
+    }
+}

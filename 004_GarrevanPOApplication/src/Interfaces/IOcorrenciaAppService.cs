@@ -1,0 +1,8 @@
+using Garrevan.PO.Domain.Entities;
+
+namespace Garrevan.PO.Application.Interfaces
+{
+    public interface IOcorrenciaAppService : IAppServiceBase<Ocorrencia>
+    {
+    }
+}
