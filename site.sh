@@ -9,7 +9,7 @@ TOP=$(pwd)
 SITE=$TOP/001_GarrevanPOUIMVC
 RUN=$TOP/.run/$PORT
 if [ "$1" = stop ]; then
-  for p in "$RUN"/*.pid; do [ -f "$p" ] && kill "$(cat "$p")" 2>/dev/null; rm -f "$p"; done
+  for p in "$RUN"/*.pid; do [ -f "$p" ] && kill "$(cat "$p" 2>/dev/null)" 2>/dev/null; rm -f "$p"; done
   exit 0
 fi
 [ "$SKIP_BUILD" = 1 ] || dotnet build "$SITE/Garrevan.PO.UI.MVC.csproj" -nologo -v q

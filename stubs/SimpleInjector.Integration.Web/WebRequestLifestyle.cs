@@ -26,7 +26,10 @@ namespace SimpleInjector.Integration.Web
             if (scope == null)
             {
                 context.Items[ScopeKey] = scope = new Scope(container);
-                context.AddOnRequestCompleted(c => scope.Dispose());
+                var aplicacao = context.ApplicationInstance;
+                EventHandler fim = null;
+                fim = (s, e) => { aplicacao.EndRequest -= fim; scope.Dispose(); };
+                aplicacao.EndRequest += fim;
             }
             return scope;
         }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using IoC;
 using SimpleInjector;
 using SimpleInjector.Integration.Web;
@@ -23,7 +25,8 @@ namespace Garrevan.PO.UI.MVC.App_Start
 
             Bootstraper.Register(container);
 
-            DependencyResolver.SetResolver(t => ((System.IServiceProvider)container).GetService(t), t => container.GetAllInstances(t));
+            IServiceProvider provider = container;
+            DependencyResolver.SetResolver(provider.GetService, t => (IEnumerable<object>)provider.GetService(typeof(IEnumerable<>).MakeGenericType(t)) ?? new object[0]);
         }
     }
 }
