@@ -61,7 +61,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
                     }
                     else
                     {
-                        Response.StatusCode = -1;
+                        Response.StatusCode = 400;
                         return Json(new { Message = "Erro ao processar a solicitação." });
                     }
                 }
@@ -84,7 +84,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             {
                 if (model.IdTemplateDocumento == 0 && model.ArquivoAnexo == null)
                 {
-                    Response.StatusCode = -1;
+                    Response.StatusCode = 400;
                     return Json(new { Message = "Erro ao processar a inclusão do arquivo de template" });
                 }
 
