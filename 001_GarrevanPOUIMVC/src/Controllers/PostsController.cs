@@ -238,7 +238,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             HttpPostedFileBase arquivoBase = arquivos.Get(0);
             //Cria um HttpPostedFile a partir do arquivo recebido usando o construtor interno
             ConstructorInfo construtor = typeof(HttpPostedFile).GetConstructors(BindingFlags.Instance | BindingFlags.NonPublic)[0];
-            HttpPostedFile arquivo = (HttpPostedFile)construtor.Invoke(new object[] { arquivoBase.FileName, arquivoBase.ContentType, arquivoBase.InputStream });
+            HttpPostedFile arquivo = (HttpPostedFile)construtor.Invoke(new object[] { arquivoBase.FileName, arquivoBase.ContentType, new MemoryStream(new BinaryReader(arquivoBase.InputStream).ReadBytes(arquivoBase.ContentLength)), 0L, (long)arquivoBase.ContentLength });
 
             if (arquivo != null && arquivo.ContentLength > 0)
             {
