@@ -29,8 +29,8 @@ namespace Garrevan.PO.Infra.WebExchange
 
                 // On port 587 with EnableSsl, SmtpClient connects in plain text and then upgrades
                 // with STARTTLS.
-                smtp.Host = "smtp.gmail.com";
-                smtp.Port = 587;
+                smtp.Host = System.Configuration.ConfigurationManager.AppSettings["SmtpHost"] ?? "smtp.gmail.com";
+                smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SmtpPort"] ?? "587");
 
                 smtp.Timeout = 5000;
                 smtp.UseDefaultCredentials = false;
