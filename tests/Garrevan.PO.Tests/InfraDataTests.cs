@@ -1,0 +1,41 @@
+using System;
+using System.Data;
+using System.Data.Common;
+using Data.Garrevan.STData;
+using Xunit;
+
+namespace Garrevan.PO.Tests
+{
+    public class InfraDataTests : IClassFixture<BancoFixture>
+    {
+        private static DbCommand Comando(DbConnection conexao, string sql, string nome)
+        {
+            var comando = conexao.CreateCommand();
+            comando.CommandText = sql;
+            var parametro = comando.CreateParameter();
+            parametro.ParameterName = "@nome";
+            parametro.Value = nome;
+            comando.Parameters.Add(parametro);
+            return comando;
+        }
+
+        [Fact]
+        public void DbConnectionManager_ConexoesDaStringNomeada_DiretaEPeloGarrevanSqlConnection()
+        {
+            var nome = "param-" + Guid.NewGuid().ToString("N");
+            using (var conexao = DbConnectionManager.CreateDbConnection("PortalOperacoesAdo"))
+            using (var pelaToken = DbConnectionManager.GetSqlConnectionToken("PortalOperacoesAdo"))
+            {
+                conexao.Open();
+                Comando(conexao, "INSERT INTO Parametro (Nome, Valor, DataInclusao) VALUES (@nome, 'gravado', CURRENT_TIMESTAMP)", nome).ExecuteNonQuery();
+
+                var adaptador = DbConnectionManager.CreateDbDataAdapter("PortalOperacoesAdo");
+                adaptador.SelectCommand = Comando(pelaToken, "SELECT Valor FROM Parametro WHERE Nome = @nome", nome);
+                var tabela = new DataTable();
+                adaptador.Fill(tabela);
+
+                Assert.Equal("gravado", tabela.Rows[0]["Valor"]);
+            }
+        }
+    }
+}
