@@ -28,12 +28,7 @@ namespace Garrevan.PO.Tests
 
         private static string Junto(string html) => Regex.Replace(html, ">\\s+<", "><");
 
-        private HttpResponseMessage Post(string url, params string[] pares)
-        {
-            var campos = new List<KeyValuePair<string, string>>();
-            for (var i = 0; i < pares.Length; i += 2) campos.Add(new KeyValuePair<string, string>(pares[i], pares[i + 1]));
-            return _site.Http.PostAsync(url, new FormUrlEncodedContent(campos)).Result;
-        }
+        private HttpResponseMessage Post(string url, params string[] pares) => _site.Post(url, pares);
 
         private static string Texto(HttpResponseMessage resposta) => Junto(resposta.Content.ReadAsStringAsync().Result);
 

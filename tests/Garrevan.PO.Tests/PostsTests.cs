@@ -23,12 +23,7 @@ namespace Garrevan.PO.Tests
             _site = site;
         }
 
-        private string Post(string url, params string[] campos)
-        {
-            var pares = new List<KeyValuePair<string, string>>();
-            for (var i = 0; i < campos.Length; i += 2) pares.Add(new KeyValuePair<string, string>(campos[i], campos[i + 1]));
-            return _site.Http.PostAsync(url, new FormUrlEncodedContent(pares)).Result.Content.ReadAsStringAsync().Result;
-        }
+        private string Post(string url, params string[] campos) => _site.Post(url, campos).Content.ReadAsStringAsync().Result;
 
         /// <summary>Posts the editor form as the browser does: Joana is manager 0, Carlos manager 1.</summary>
         private string Salvar(string pagina, string titulo, string descricao, bool joana, bool carlos, string idPost = "0")

@@ -26,9 +26,7 @@ namespace Garrevan.PO.Tests
 
         private string Post(string url, params string[] pares)
         {
-            var campos = new List<KeyValuePair<string, string>>();
-            for (var i = 0; i < pares.Length; i += 2) campos.Add(new KeyValuePair<string, string>(pares[i], pares[i + 1]));
-            var resposta = _site.Http.PostAsync(url, new FormUrlEncodedContent(campos)).Result;
+            var resposta = _site.Post(url, pares);
             Assert.True(resposta.IsSuccessStatusCode, url);
             return resposta.Content.ReadAsStringAsync().Result;
         }

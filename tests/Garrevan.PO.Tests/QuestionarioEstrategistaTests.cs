@@ -23,12 +23,7 @@ namespace Garrevan.PO.Tests
 
         private string Post(string url, HttpContent corpo) => _site.Http.PostAsync(url, corpo).Result.Content.ReadAsStringAsync().Result;
 
-        private string Post(string url, params string[] pares)
-        {
-            var campos = new List<KeyValuePair<string, string>>();
-            for (var i = 0; i < pares.Length; i += 2) campos.Add(new KeyValuePair<string, string>(pares[i], pares[i + 1]));
-            return Post(url, new FormUrlEncodedContent(campos));
-        }
+        private string Post(string url, params string[] pares) => _site.Post(url, pares).Content.ReadAsStringAsync().Result;
 
         /// <summary>Posta o formulário do Cadastrar (multipart) com os arquivos dados.</summary>
         private string Enviar(string nome, string descricao, params byte[][] arquivos)

@@ -51,6 +51,14 @@ namespace Garrevan.PO.Tests
             return Regex.Match(html, "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"").Groups[1].Value;
         }
 
+        /// <summary>Posts a form of name/value pairs, as a browser does.</summary>
+        public HttpResponseMessage Post(string url, params string[] pares)
+        {
+            var campos = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>();
+            for (var i = 0; i < pares.Length; i += 2) campos.Add(new System.Collections.Generic.KeyValuePair<string, string>(pares[i], pares[i + 1]));
+            return Http.PostAsync(url, new FormUrlEncodedContent(campos)).Result;
+        }
+
         /// <summary>Runs one SQL statement against the site's database and returns what sqlite3 prints.</summary>
         public static string Sql(string sql)
         {
