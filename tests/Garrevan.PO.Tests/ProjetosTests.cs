@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -90,6 +91,10 @@ namespace Garrevan.PO.Tests
 
             Post("Proj/SalvarEspecificacao", Desenvolvedores(true, true));
             Assert.Equal(new[] { "1", "2" }, Marcados(Editor()));
+
+            var semNome = _site.Post("Proj/SalvarEspecificacao", Desenvolvedores(true, true).Concat(new[] { "NomeProjeto", "" }).ToArray());
+            Assert.Equal(HttpStatusCode.BadRequest, semNome.StatusCode);
+            Assert.Contains("{\"Validacao\":\"Validation failed", semNome.Content.ReadAsStringAsync().Result);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
@@ -113,6 +114,17 @@ namespace Garrevan.PO.Tests
             Assert.Contains("\"ok\":\"success\"", Post("QuestionarioEstrategista/Priorizar", "lstIds", "[{\"Id\":" + id2 + "},{\"Id\":" + id1 + "}]"));
             Assert.Equal("1", Prioridade("QuestionarioEstrategista/Priorizacao", n2));
             Assert.Equal("2", Prioridade("QuestionarioEstrategista/Priorizacao", n1));
+        }
+
+        [Fact]
+        public void PriorizarSemIds_Responde400ComAMensagem()
+        {
+            foreach (var url in new[] { "QuestionarioEstrategista/Priorizar", "Quest/Priorizar" })
+            {
+                var resposta = _site.Post(url, "lstIds", "[]");
+                Assert.Equal(HttpStatusCode.BadRequest, resposta.StatusCode);
+                Assert.Contains("\":\"Nenhum registro foi priorizado!\"", resposta.Content.ReadAsStringAsync().Result);
+            }
         }
 
         [Fact]

@@ -140,6 +140,10 @@ namespace Garrevan.PO.Tests
             var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "idTemplateDocumento", id.ToString() } });
             Assert.Contains("\"error\":\"success\"", _site.Http.PostAsync("Template/Excluir", form).Result.Content.ReadAsStringAsync().Result);
             Assert.DoesNotContain(nome, _site.Http.GetStringAsync("Template/Index").Result);
+
+            var desconhecido = _site.Http.PostAsync("Template/Excluir", new FormUrlEncodedContent(new Dictionary<string, string> { { "idTemplateDocumento", "999999" } })).Result;
+            Assert.Equal(HttpStatusCode.InternalServerError, desconhecido.StatusCode);
+            Assert.StartsWith("{\"Message\":", desconhecido.Content.ReadAsStringAsync().Result);
         }
 
         [Fact]

@@ -186,7 +186,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             }
             catch (Exception ex)
             {
-                Response.StatusCode = -1;
+                Response.StatusCode = 400;
                 return Json(new { Validacao = ex.Message });
             }
         }
@@ -225,7 +225,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             }
             catch (Exception ex)
             {
-                Response.StatusCode = -1;
+                Response.StatusCode = 400;
                 return Json(new { Validacao = ex.Message });
             }
         }
@@ -256,7 +256,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             }
             catch (Exception ex)
             {
-                Response.StatusCode = -1;
+                Response.StatusCode = 400;
                 return Json(new { Validacao = ex.Message });
             }
         }
@@ -272,7 +272,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             }
             catch (Exception ex)
             {
-                Response.StatusCode = -1;
+                Response.StatusCode = 400;
                 return Json(new { Validacao = ex.Message });
             }
         }
@@ -321,7 +321,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             }
             catch (Exception ex)
             {
-                Response.StatusCode = -1;
+                Response.StatusCode = 400;
                 return Json(new { Validacao = ex.Message });
             }
         }

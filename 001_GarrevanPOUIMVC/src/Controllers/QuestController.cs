@@ -155,13 +155,13 @@ namespace Garrevan.PO.UI.MVC.Controllers
                 }
                 else
                 {
-                    Response.StatusCode = -1;
+                    Response.StatusCode = 400;
                     return Json(new { success = "Nenhum registro foi priorizado!", redirectUrl = Url.Action("Priorizacao") });
                 }
             }
             catch (Exception ex)
             {
-                Response.StatusCode = -1;
+                Response.StatusCode = 400;
                 return Json(new { success = ex.Message, redirectUrl = Url.Action("Priorizacao") });
             }
         }
@@ -183,13 +183,13 @@ namespace Garrevan.PO.UI.MVC.Controllers
                 }
                 else
                 {
-                    Response.StatusCode = -1;
+                    Response.StatusCode = 400;
                     return Json(new { success = "Erro ao processar a solicitação." });
                 }
             }
             catch (Exception ex)
             {
-                Response.StatusCode = -1;
+                Response.StatusCode = 400;
                 return Json(new { success = ex.Message });
             }
         }

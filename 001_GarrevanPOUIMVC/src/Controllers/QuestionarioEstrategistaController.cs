@@ -181,14 +181,14 @@ namespace Garrevan.PO.UI.MVC.Controllers
                 }
 
 
-                Response.StatusCode = -1;
+                Response.StatusCode = 400;
                 return Json(new { ok = "Nenhum registro foi priorizado!", linkRetorno = Url.Action("Priorizacao") });
 
 
             }
             catch (Exception e)
             {
-                Response.StatusCode = -1;
+                Response.StatusCode = 400;
                 return Json(new { ok = e.Message, linkRetorno = Url.Action("Priorizacao") });
             }
         }
@@ -207,13 +207,13 @@ namespace Garrevan.PO.UI.MVC.Controllers
                 }
                 else
                 {
-                    Response.StatusCode = -1;
+                    Response.StatusCode = 400;
                     return Json(new { ok = "Erro ao processar a solicitação."});
                 }
             }
             catch (Exception e)
             {
-                Response.StatusCode = -1;
+                Response.StatusCode = 400;
                 return Json(new { ok = e.Message});
             }
         }

@@ -129,7 +129,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             }
             catch (Exception ex)
             {
-                Response.StatusCode = ex.HResult;
+                Response.StatusCode = 500;
                 return Json(new { ex.Message });
             }
         }
@@ -149,7 +149,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             }
             catch (Exception ex)
             {
-                Response.StatusCode =  ex.HResult;
+                Response.StatusCode = 500;
                 return Json(new { ex.Message });
             }
             return Json(new { error = "success", redirecturl = Url.Action("Index") });
