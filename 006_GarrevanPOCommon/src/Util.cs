@@ -672,9 +672,7 @@ namespace Garrevan.PO.Common
 
             if (!string.IsNullOrEmpty(matriz))
             {
-                // Splitting on both '\r' and '\n' leaves an empty line between each CRLF pair, and
-                // an empty line has no item[1], so "\r\n" separated text throws.
-                matriz.Split('\r', '\n').ToList().ForEach(linha =>
+                matriz.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).ToList().ForEach(linha =>
                 {
                     var item = linha.Split('|');
                     dic.Add(item[0], Convert.ToInt32(item[1]));

@@ -60,7 +60,12 @@ namespace Microsoft.Exchange.WebServices.Data
 
         public FindItemsResults<Item> FindItems(WellKnownFolderName parentFolderName, ItemView view)
         {
-            return new FindItemsResults<Item>(Store.Items(this, new FolderId(parentFolderName).Resolve(this), view.PageSize));
+            return FindItems(new FolderId(parentFolderName), view);
+        }
+
+        public FindItemsResults<Item> FindItems(FolderId parentFolderId, ItemView view)
+        {
+            return new FindItemsResults<Item>(Store.Items(this, parentFolderId.Resolve(this), view.PageSize));
         }
     }
 

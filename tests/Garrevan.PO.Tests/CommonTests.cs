@@ -52,6 +52,8 @@ namespace Garrevan.PO.Tests
                 Email.TipoEnvioEnum.EnvioTipoTemplate, true, false, "DOM", new[] { anexo });
             new Email().EnviarEmailCopiaOculta("Oculto", "Título", "Corpo", new[] { para }, new[] { oculta }, rem, rem, "senha",
                 Email.TipoEnvioEnum.EnvioTipoSimples, false, false, "DOM", null);
+            new Email().EnviarEmail("Simples", "Título", "Corpo", new[] { para }, null, rem, rem, "senha",
+                Email.TipoEnvioEnum.EnvioTipoSimples, false, false, "DOM", new[] { anexo });
             File.Delete(anexo);
 
             var m = Ews.Item(para, "Relatório");
@@ -61,6 +63,7 @@ namespace Garrevan.PO.Tests
             Assert.Single(Ews.Itens(rem, "Sent Items"));
             Assert.Empty(Ews.Enderecos(Ews.Item(para, "Oculto"), "Cc"));
             Assert.Single(Ews.Itens(oculta, "Inbox"));
+            Assert.Equal("dados", Ews.Anexo(Ews.Item(para, "Simples"), Path.GetFileName(anexo)));
         }
 
         [Fact]

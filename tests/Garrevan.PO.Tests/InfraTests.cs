@@ -72,6 +72,8 @@ namespace Garrevan.PO.Tests
             Assert.Equal("MENSAGEM ENVIADA COM SUCESSO!", ex.EnviarEmailTemplate1("Segundo", "T", "C", new[] { para }, null, null, false, false));
             Assert.Equal("Normal", (string)Ews.Item(para, "Segundo").Element("Importance"));
             Assert.Single(Ews.Itens(de, "Sent Items"));
+            Assert.Equal("MENSAGEM ENVIADA COM SUCESSO!", ex.EnviarEmailTemplate1("Terceiro", "T", "C", new[] { para }, null, null, true, false));
+            Assert.Equal(2, Ews.Itens(de, "Sent Items").Length);
         }
 
         [Fact]
@@ -103,7 +105,7 @@ namespace Garrevan.PO.Tests
             string de = Ews.Caixa("de"), dono = Ews.Caixa("caixa");
             Ews.Servico(de).EnviarEmailTemplate1("Re: Fatura #12", "T", "C", new[] { dono }, null, null, false, false);
             Directory.CreateDirectory(Path.Combine(Ews.Raiz, dono, "Inbox", "Clientes", "2030"));
-            var ex = Ews.Servico(dono);
+            var ex = Ews.Servico(de); // another account, reading and moving in the mailbox dono
 
             var email = ex.ListarEmails(dono).Single();
             ex.MoverEmail(email, dono, WellKnownFolderName.Inbox, "Clientes/2030");
@@ -117,6 +119,8 @@ namespace Garrevan.PO.Tests
             Directory.Delete(pasta, true);
             Assert.Matches(@"^\d{8}_\d{4}-" + de + @"-Re_Fatura_12\.xeml$", Path.GetFileName(arquivo));
             Assert.Contains("Subject: Re: Fatura #12\r\n", mime);
+            ex.MoverEmail(movido, dono);
+            Assert.Single(ex.ListarEmails(dono));
         }
     }
 }

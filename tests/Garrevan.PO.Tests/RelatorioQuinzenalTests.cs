@@ -43,7 +43,8 @@ namespace Garrevan.PO.Tests
                 Assert.Equal("Relatório Quinzenal", mensagem.Assunto);
                 var corpo = mensagem.Corpo;
                 Assert.Equal(abertos, Regex.Matches(corpo, "<tr >").Count);
-                foreach (var nome in vivos) Assert.Single(Regex.Matches(corpo, "<td>" + nome + "</td>").Cast<Match>());
+                foreach (var nome in vivos) Assert.Single(Regex.Matches(corpo, "<td>" + nome + "</td><td>[^<]*</td><td>").Cast<Match>());
+                Assert.Contains("<td>20/01/2027 16:45</td>", corpo);
                 Assert.DoesNotContain(excluido, corpo);
             }
         }
@@ -70,6 +71,7 @@ namespace Garrevan.PO.Tests
                     NomeQuestionario = nome, Descricao = "Teste do relatório", Prioridade = 1, IdCarteira = 1, IdAssunto = 1,
                     IdQuestionarioRisco = 1, IdQuestionarioEtapa = 5, IdResponsavelParametrizacao = 1, IdResponsavelHomologacao = 2,
                     IdResponsavelImplantacao = 2, IdUsuarioCriacao = criador, DataAbertura = DateTime.Now,
+                    DataImplantacao = new DateTime(2027, 1, 20, 16, 45, 0),
                     DataExclusao = excluido ? DateTime.Now : (DateTime?)null, IdUsuarioExclusao = excluido ? 1 : (int?)null
                 });
             return nome;

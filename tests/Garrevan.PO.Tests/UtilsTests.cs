@@ -67,6 +67,7 @@ namespace Garrevan.PO.Tests
             Assert.False("12a".InSomenteNumeros());
             Assert.Equal("120", "000120".RemoveZerosEsquerda());
             Assert.Equal("a b", UtilExtensions.RemoveEspacosDuplosTabCrLf("  a \t\r\n  b"));
+            Assert.Equal(new Dictionary<string, int> { { "a", 1 }, { "b", 22 } }, UtilExtensions.StringToDictionary("a|1\r\nb|22\r\n"));
             Assert.Equal("fora | dentro", UtilExtensions.MessageErrorException(new Exception("fora", new Exception("dentro")), " | "));
         }
     }

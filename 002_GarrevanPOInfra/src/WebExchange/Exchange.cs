@@ -129,11 +129,10 @@ System.Net.Security.SslPolicyErrors error)
                 try
                 {
 
-                    // The save-copy path breaks out before _R is set, so that path returns an
-                    // empty string. Only a plain Send returns the success text.
                     if (CopiarPastaEnviada)
                     {
                         MensagemEnviar.SendAndSaveCopy();
+                        _R = "MENSAGEM ENVIADA COM SUCESSO!";
                         break;
                     }
                     MensagemEnviar.Send();
@@ -436,7 +435,7 @@ System.Net.Security.SslPolicyErrors error)
             else
             {
                 L = new List<EmailMessage>();
-                foreach (var item in this.Servico.FindItems(MainFolder, new ItemView(Int32.MaxValue)))
+                foreach (var item in this.Servico.FindItems(folder, new ItemView(Int32.MaxValue)))
                 {
                     item.Load();
                     L.Add((EmailMessage)item);
@@ -484,7 +483,7 @@ System.Net.Security.SslPolicyErrors error)
             }
             else
             {
-                Email.Move(MainFolder);
+                Email.Move(folder);
             }
 
             

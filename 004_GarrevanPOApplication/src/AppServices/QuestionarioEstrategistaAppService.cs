@@ -591,16 +591,15 @@ namespace Garrevan.PO.Application.AppServices
 
                     // Text fields are HTML-encoded before they are inserted into the template. The
                     // id and the dates are written unencoded. Dates are formatted day/month/year
-                    // with hour and minute, and a null date prints as an empty cell. The portfolio
-                    // cell has no closing td tag.
+                    // with 24-hour hour and minute, and a null date prints as an empty cell.
                     linhasItens +=
                         $"<tr >" +
                             $"<td>{item.IdQuestionarioEstrategista}</td>" +
                             $"<td>{WebUtility.HtmlEncode(item.NomeQuestionario)}</td>" +
-                            $"<td>{WebUtility.HtmlEncode(item.Carteira.NomeCarteira)}" +
+                            $"<td>{WebUtility.HtmlEncode(item.Carteira.NomeCarteira)}</td>" +
                             $"<td>{WebUtility.HtmlEncode(item.Assunto.NomeAssunto)}</td>" +
-                            $"<td>{String.Format("{0:dd/MM/yyyy hh:mm}", item.DataAbertura)}</td>" +
-                            $"<td>{String.Format("{0:dd/MM/yyyy hh:mm}", item.DataImplantacao)}</td>" +
+                            $"<td>{String.Format("{0:dd/MM/yyyy HH:mm}", item.DataAbertura)}</td>" +
+                            $"<td>{String.Format("{0:dd/MM/yyyy HH:mm}", item.DataImplantacao)}</td>" +
                             $"<td>{WebUtility.HtmlEncode(item.QuestionarioRisco.NomeQuestionarioRisco)}</td>" +
                             $"<td>{WebUtility.HtmlEncode(item.QuestionarioEtapa.NomeQuestionarioEtapa)}</td>" +
                          $" </tr>";

@@ -100,9 +100,7 @@ namespace Garrevan.PO.Common.Email
 
             if (tipoEnvio == TipoEnvioEnum.EnvioTipoTemplate)
             {
-                // This template branch builds the credential from user and password only, leaving
-                // out the domain that every other branch passes.
-                Exchange.getExchangePadrao(remetente, new System.Net.NetworkCredential(usuario, senha))
+                Exchange.getExchangePadrao(remetente, new System.Net.NetworkCredential(usuario, senha, dominio))
                    .CriarMensagemEnvioTemplate()
                        .Assunto(assunto)
                        .Corpo(corpo)
@@ -116,8 +114,6 @@ namespace Garrevan.PO.Common.Email
             }
             else if (tipoEnvio == TipoEnvioEnum.EnvioTipoSimples)
             {
-                // This simple-send branch does not call Anexar, so the given attachment paths are
-                // not attached.
                 Exchange.getExchangePadrao(remetente, new System.Net.NetworkCredential(usuario, senha, dominio))
                      .CriarMensagemEnvioTemplate()
                          .Assunto(assunto)
@@ -127,6 +123,7 @@ namespace Garrevan.PO.Common.Email
                          .Importante(true)
                          .Para(emails.ToArray()) // emails para
                          .ComCopia(emailsCC.ToArray()) // emails cc
+                         .Anexar(caminhoCompletoArquivosParaAnexar)
                      .Enviar();
             }
         }
@@ -200,8 +197,7 @@ namespace Garrevan.PO.Common.Email
         }
 
         /// <summary>
-        /// Unlike the visible-copy version, both send types here pass the domain and attach the
-        /// files.
+        /// Both send types pass the domain and attach the files.
         /// </summary>
         private void EnviarEmailComAnexoCopiaOculta(List<string> emails, string corpo, List<string> emailsCC, string assunto, string titulo, string remetente, string usuario, string senha, TipoEnvioEnum tipoEnvio, bool copiarParaPastaEnviadas, bool acionarLembrete, string dominio, string[] caminhoCompletoArquivosParaAnexar)
         {
