@@ -141,7 +141,7 @@ namespace Garrevan.PO.Tests
             Assert.Contains("\"error\":\"success\"", _site.Http.PostAsync("Template/Excluir", form).Result.Content.ReadAsStringAsync().Result);
             Assert.DoesNotContain(nome, _site.Http.GetStringAsync("Template/Index").Result);
 
-            var desconhecido = _site.Http.PostAsync("Template/Excluir", new FormUrlEncodedContent(new Dictionary<string, string> { { "idTemplateDocumento", "999999" } })).Result;
+            var desconhecido = _site.Post("Template/Excluir", "idTemplateDocumento", "999999");
             Assert.Equal(HttpStatusCode.InternalServerError, desconhecido.StatusCode);
             Assert.StartsWith("{\"Message\":", desconhecido.Content.ReadAsStringAsync().Result);
         }
