@@ -390,14 +390,15 @@ INSERT INTO Perfil (IdPerfil, Nome, Ativo, Comportamento, DataInclusao, DataExcl
     (2, 'Gerente', 1, NULL, '2025-01-02 09:00:00', NULL, NULL);
 
 -- Usuario: 1 is the logged user the controllers hard-code (IdUsuario 1, IdPerfil 1, no parent);
--- LoginController accepts funcional "1". 2 is a Gerente; IdUsuarioPai NULL puts both in the
--- "gerências" list that posts are shared with (users with DataExclusao NULL and IdUsuarioPai NULL).
+-- LoginController lets in an active user whose Funcional and Senha match (1 / portal1). 2 is a
+-- Gerente; IdUsuarioPai NULL puts both in the "gerências" list that posts are shared with
+-- (users with DataExclusao NULL and IdUsuarioPai NULL).
 INSERT INTO Usuario (IdUsuario, Nome, Funcional, RACF, Senha, Email, Telefone, Cargo, IdUsuarioPai,
                      Ativo, Master, Terceiro, DataInclusao, DataExclusao, DataAlteracao, DataUltimaUtilizacao,
                      IdArea, IdPerfil) VALUES
-    (1, 'Joana Pereira', 1, 'JPEREIRA', NULL, 'joana.pereira@example.com', '(11) 3000-0001', 'Superintendente', NULL,
+    (1, 'Joana Pereira', 1, 'JPEREIRA', 'portal1', 'joana.pereira@example.com', '(11) 3000-0001', 'Superintendente', NULL,
      1, 1, 0, '2025-01-02 09:00:00', NULL, NULL, NULL, 1, 1),
-    (2, 'Carlos Souza', 2, 'CSOUZA', NULL, 'carlos.souza@example.com', '(11) 3000-0002', 'Gerente', NULL,
+    (2, 'Carlos Souza', 2, 'CSOUZA', 'portal2', 'carlos.souza@example.com', '(11) 3000-0002', 'Gerente', NULL,
      1, 0, 0, '2025-01-02 09:00:00', NULL, NULL, NULL, 1, 2);
 
 -- Parametro 1-4: the questionnaire SLAs in days, read by id (EnumSLAParametroQuestionario) and

@@ -12,8 +12,8 @@ namespace Garrevan.PO.Tests
     [Collection("Site")]
     public class CadastrosTests
     {
-        private const string NovoUsuario = "INSERT INTO Usuario (Nome, Funcional, RACF, Cargo, Ativo, Master, Terceiro, DataInclusao, IdArea, IdPerfil) " +
-            "VALUES ('Usuario Issue 5', 9505, 'ISSUE5', 'Analista', 1, 0, 0, '2025-03-01 10:00:00', 1, 2); SELECT last_insert_rowid();";
+        private const string NovoUsuario = "INSERT INTO Usuario (Nome, Funcional, RACF, Senha, Cargo, Ativo, Master, Terceiro, DataInclusao, IdArea, IdPerfil) " +
+            "VALUES ('Usuario Issue 5', 9505, 'ISSUE5', 'senha5', 'Analista', 1, 0, 0, '2025-03-01 10:00:00', 1, 2); SELECT last_insert_rowid();";
         private readonly SiteFixture _site;
 
         public CadastrosTests(SiteFixture site)
@@ -29,6 +29,9 @@ namespace Garrevan.PO.Tests
         private static string Junto(string html) => Regex.Replace(html, ">\\s+<", "><");
 
         private HttpResponseMessage Post(string url, params string[] pares) => _site.Post(url, pares);
+
+        /// <summary>Posts to a delete action with the anti-forgery token of its list page.</summary>
+        private HttpResponseMessage Excluir(string url, string lista) => _site.Post(url, "__RequestVerificationToken", _site.Token(lista));
 
         private static string Texto(HttpResponseMessage resposta) => Junto(resposta.Content.ReadAsStringAsync().Result);
 
@@ -95,7 +98,7 @@ namespace Garrevan.PO.Tests
         {
             var nome = Nome("Area");
             var id = CriarArea(nome);
-            Assert.Equal("{\"Message\":\"success\"}", Texto(Post("Area/Delete/" + id)));
+            Assert.Equal("{\"Message\":\"success\"}", Texto(Excluir("Area/Delete/" + id, "Area/Index")));
             Assert.DoesNotContain(nome, Get("Area/Index"));
             Assert.Equal(nome, Campo(Get("Area/EditArea/" + id), "Nome"));
         }
@@ -121,7 +124,7 @@ namespace Garrevan.PO.Tests
         {
             var nome = Nome("Parametro");
             var id = CriarParametro(nome);
-            Assert.Equal("{\"Mensagem\":\"success\"}", Texto(Post("Parametro/Delete/" + id)));
+            Assert.Equal("{\"Mensagem\":\"success\"}", Texto(Excluir("Parametro/Delete/" + id, "Parametro/Index")));
             Assert.DoesNotContain(nome, Get("Parametro/Index"));
         }
 
@@ -146,7 +149,7 @@ namespace Garrevan.PO.Tests
         {
             var nome = Nome("Perfil");
             var id = CriarPerfil(nome);
-            Assert.Equal("{\"Mensagem\":\"success\"}", Texto(Post("Perfil/Delete/" + id)));
+            Assert.Equal("{\"Mensagem\":\"success\"}", Texto(Excluir("Perfil/Delete/" + id, "Perfil/Index")));
             Assert.DoesNotContain(nome, Get("Perfil/Index"));
         }
 
@@ -169,13 +172,13 @@ namespace Garrevan.PO.Tests
         }
 
         [Fact]
-        public void Permissao_CadastrarEditarExistente_MostraOPerfil()
+        public void Permissao_CadastrarEditarExistente_MostraOPerfilEAsGerencias()
         {
             var nome = Nome("Perfil");
             CriarPerfil(nome);
             var html = Get("Permissao/CadastrarEditar?IdPerfil=" + Id(Get("Permissao/Index"), nome, "IdPerfil"));
             Assert.Contains(": " + nome + "</p>", html);
-            Assert.DoesNotContain("<h3>", html);
+            Assert.Contains("<li>Joana Pereira (1)</li>", html);
         }
 
         [Fact]
@@ -202,6 +205,8 @@ namespace Garrevan.PO.Tests
             var resposta = Post(url, new[] { "__RequestVerificationToken", token }.Concat(campos).ToArray());
             Assert.Contains("<td>" + novo + "</td><td>9506</td><td>EDIT5</td>", Texto(resposta));
             Assert.Contains("<option selected=\"selected\" value=\"1\">Master</option>", Get(url));
+            // the password, which the form doesn't carry, stays
+            Assert.EndsWith("/Home", Post("Login/Index", "funcional", "9506", "senha", "senha5").RequestMessage.RequestUri.AbsolutePath);
         }
 
         [Fact]
@@ -211,10 +216,12 @@ namespace Garrevan.PO.Tests
         }
 
         [Fact]
-        public void Usuario_Excluir()
+        public void Usuario_Excluir_SoComOTokenAntiForgery()
         {
             var id = SiteFixture.Sql(NovoUsuario);
-            Assert.Equal("{\"Mensagem\":\"success\"}", Texto(Post("Usuario/DeleteUsuario/" + id)));
+            Assert.False(Post("Usuario/DeleteUsuario/" + id).IsSuccessStatusCode);
+            Assert.Contains("href=\"/Usuario/EditUsuario/" + id + "\"", Get("Usuario/Index"));
+            Assert.Equal("{\"Mensagem\":\"success\"}", Texto(Excluir("Usuario/DeleteUsuario/" + id, "Usuario/Index")));
             Assert.DoesNotContain("href=\"/Usuario/EditUsuario/" + id + "\"", Get("Usuario/Index"));
         }
     }

@@ -14,27 +14,33 @@ namespace Garrevan.PO.Tests
             _site = site;
         }
 
-        private HttpResponseMessage Entrar(string funcional)
+        private HttpResponseMessage Entrar(string funcional, string senha)
         {
-            var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "funcional", funcional }, { "senha", "x" } });
+            var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "funcional", funcional }, { "senha", senha } });
             return _site.Http.PostAsync("Login/Index", form).Result;
         }
 
         [Fact]
-        public void Funcional1_EntraNaHomeComOsPostsCompartilhados()
+        public void Funcional1_EntraNaHomeComOsCincoPostsCompartilhadosMaisRecentes()
         {
-            var resposta = Entrar("1");
+            for (var i = 1; i <= 6; i++)
+                SiteFixture.Sql("INSERT INTO Post (Titulo, Descricao, DataInclusao, Terceiros, IdUsuarioCriacao, IdNivelCompartilhamento) SELECT 'Recente " + i +
+                    "', 'x', '2099-01-0" + i + " 10:00:00', Terceiros, IdUsuarioCriacao, IdNivelCompartilhamento FROM Post WHERE IdPost = 1; " +
+                    "INSERT INTO PostNivelCompartUsuario (IdPost, IdUsuarioCompartilhado) VALUES (last_insert_rowid(), 1);");
+            var resposta = Entrar("1", "portal1");
             var html = resposta.Content.ReadAsStringAsync().Result;
             Assert.EndsWith("/Home", resposta.RequestMessage.RequestUri.AbsolutePath);
             var posts = System.Text.RegularExpressions.Regex.Matches(html, "class=\"post\"").Count;
-            Assert.InRange(posts, 1, 5);
+            Assert.Equal(5, posts);
+            Assert.Matches("Recente 6.*Recente 5.*Recente 4.*Recente 3.*Recente 2", html.Replace("\n", " "));
+            Assert.DoesNotContain("Recente 1", html);
         }
 
         [Fact]
-        public void OutroFuncional_EhRecusado()
+        public void SenhaErrada_EhRecusada()
         {
-            var html = Entrar("2").Content.ReadAsStringAsync().Result;
-            Assert.Contains("Funcional ou Senha inv&#225;lida.", html);
+            foreach (var funcional in new[] { "1", "2" })
+                Assert.Contains("Funcional ou Senha inv&#225;lida.", Entrar(funcional, "x").Content.ReadAsStringAsync().Result);
         }
 
         [Fact]

@@ -86,8 +86,9 @@ namespace Garrevan.PO.Tests
         [Fact]
         public void SalvarEspecificacao_GravaOsDesenvolvedoresMarcados()
         {
-            Assert.Contains("\"Tipo\":\"success\"", Post("Proj/SalvarEspecificacao", Desenvolvedores(true, false)));
+            Assert.Contains("\"Tipo\":\"success\"", Post("Proj/SalvarEspecificacao", Desenvolvedores(true, false).Concat(new[] { "IdUsuarioInclusao", "2" }).ToArray()));
             Assert.Equal(new[] { "1" }, Marcados(Editor()));
+            Assert.Equal("1", SiteFixture.Sql("SELECT IdUsuarioInclusao FROM Projeto WHERE IdProjeto = 1")); // not a field of the form
 
             Post("Proj/SalvarEspecificacao", Desenvolvedores(true, true));
             Assert.Equal(new[] { "1", "2" }, Marcados(Editor()));
@@ -117,14 +118,13 @@ namespace Garrevan.PO.Tests
                 return Numero(parcial, "TotalHorasTrabalhadas\">(\\d+)<") * 60 + Numero(parcial, "TotalMinutosTrabalhados\">(\\d+)<");
             };
             Func<string> livres = () => Post("Proj/ValidarDataHoraTrabalhada", "idProjeto", "1", "data", dia);
-            var editor = totalEditor();
             var parcialAntes = totalParcial();
             Assert.Equal("{\"Validacao\":1440}", livres());
 
-            Post("Proj/SalvarHorasTrabalhadas", "IdProjeto", "1", "DataTrabalhada", dia, "MinutosTrabalhados", "95");
+            Post("Proj/SalvarHorasTrabalhadas", "IdProjeto", "1", "DataTrabalhada", dia, "MinutosTrabalhados", "95", "DataExclusao", dia);
 
-            Assert.Equal(editor + 95, totalEditor());
             Assert.Equal(parcialAntes + 95, totalParcial());
+            Assert.Equal(Math.Round(totalParcial() / 60m, 2), totalEditor()); // in hours
             Assert.Equal("{\"Validacao\":1345}", livres());
         }
 

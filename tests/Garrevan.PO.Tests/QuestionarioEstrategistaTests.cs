@@ -26,13 +26,15 @@ namespace Garrevan.PO.Tests
 
         private string Post(string url, params string[] pares) => _site.Post(url, pares).Content.ReadAsStringAsync().Result;
 
-        /// <summary>Posta o formulário do Cadastrar (multipart) com os arquivos dados.</summary>
-        private string Enviar(string nome, string descricao, params byte[][] arquivos)
+        private string Enviar(string nome, string descricao, params byte[][] arquivos) => Enviar("0", nome, descricao, arquivos);
+
+        /// <summary>Posta o formulário do Cadastrar (multipart) do questionário id (0: novo) com os arquivos dados.</summary>
+        private string Enviar(string id, string nome, string descricao, params byte[][] arquivos)
         {
             var form = new MultipartFormDataContent();
             var campos = new Dictionary<string, string>
             {
-                { "IdQuestionarioEstrategista", "0" }, { "IdUsuarioCriacao", "2" }, { "NomeQuestionario", nome },
+                { "IdQuestionarioEstrategista", id }, { "IdUsuarioCriacao", "2" }, { "NomeQuestionario", nome },
                 { "Descricao", descricao }, { "IdCarteira", "1" }, { "IdAssunto", "1" }, { "IdResponsavelParametrizacao", "1" },
                 { "SLAParametrizacao", "5" }, { "IdResponsavelHomologacao", "2" }, { "SLAHomologacao", "3" },
                 { "NecessarioTreinamento", "false" }, { "IdResponsavelTreinamento", "" }, { "SLATreinamento", "2" },
@@ -97,6 +99,23 @@ namespace Garrevan.PO.Tests
         }
 
         [Fact]
+        public void EditarUmQuestionarioAberto_GravaNeleMesmoEMantemAEtapa()
+        {
+            var nome = Nome();
+            var id = Novo(nome);
+            Post("QuestionarioEstrategista/SetInicioTratamento", "IdQuestionario", id, "IdEtapa", "5");
+            var novo = Nome();
+            Assert.Contains("\"ok\":\"success\"", Enviar(id, novo, "Nova descrição"));
+
+            var lista = Get("QuestionarioEstrategista/Index");
+            Assert.DoesNotContain(nome, lista);
+            Assert.Single(Regex.Matches(lista, novo + "<"));
+            var editar = Get("QuestionarioEstrategista/Editar?IdQuestionarioEstrategista=" + id);
+            Assert.Contains("value=\"" + novo + "\"", editar);
+            Assert.Contains("Etapa: Parametrizacao", editar);
+        }
+
+        [Fact]
         public void FormularioSemNomeOuSemDescricao_RespondeErros()
         {
             var nome = Nome();
@@ -147,8 +166,11 @@ namespace Garrevan.PO.Tests
         {
             var nome = Nome();
             var id = Novo(nome);
-            Assert.Contains("\"ok\":\"success\"", Post("QuestionarioEstrategista/Excluir", "id", id));
+            Assert.False(_site.Post("QuestionarioEstrategista/Excluir", "id", id).IsSuccessStatusCode); // sem o token
+            Assert.Contains(nome, Get("QuestionarioEstrategista/Index"));
+            Assert.Contains("\"ok\":\"success\"", Post("QuestionarioEstrategista/Excluir", "id", id, "__RequestVerificationToken", _site.Token("QuestionarioEstrategista/Index")));
             Assert.DoesNotContain(nome, Get("QuestionarioEstrategista/Index"));
+            Assert.Equal("", Prioridade("QuestionarioEstrategista/Priorizacao", nome));
         }
 
         [Fact]
@@ -184,8 +206,9 @@ namespace Garrevan.PO.Tests
         {
             var nome = Nome();
             var id = Novo(nome);
-            Assert.Contains("\"success\":\"success\"", Post("Quest/Excluir", "id", id));
+            Assert.Contains("\"success\":\"success\"", Post("Quest/Excluir", "id", id, "__RequestVerificationToken", _site.Token("Quest/Index")));
             Assert.DoesNotContain(nome, Get("Quest/Index"));
+            Assert.Equal("", Prioridade("Quest/Priorizacao", nome));
         }
     }
 }

@@ -137,11 +137,13 @@ namespace Garrevan.PO.Tests
         {
             var nome = "Excluir" + Guid.NewGuid().ToString("N");
             var id = Adicionar(nome, Bytes(10), "excluir.pdf");
-            var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "idTemplateDocumento", id.ToString() } });
-            Assert.Contains("\"error\":\"success\"", _site.Http.PostAsync("Template/Excluir", form).Result.Content.ReadAsStringAsync().Result);
+            Assert.False(_site.Post("Template/Excluir", "idTemplateDocumento", id.ToString()).IsSuccessStatusCode);
+            Assert.Contains(nome, _site.Http.GetStringAsync("Template/Index").Result);
+            var token = _site.Token("Template/Index");
+            Assert.Contains("\"error\":\"success\"", _site.Post("Template/Excluir", "idTemplateDocumento", id.ToString(), "__RequestVerificationToken", token).Content.ReadAsStringAsync().Result);
             Assert.DoesNotContain(nome, _site.Http.GetStringAsync("Template/Index").Result);
 
-            var desconhecido = _site.Post("Template/Excluir", "idTemplateDocumento", "999999");
+            var desconhecido = _site.Post("Template/Excluir", "idTemplateDocumento", "999999", "__RequestVerificationToken", token);
             Assert.Equal(HttpStatusCode.InternalServerError, desconhecido.StatusCode);
             Assert.StartsWith("{\"Message\":", desconhecido.Content.ReadAsStringAsync().Result);
         }
@@ -152,7 +154,7 @@ namespace Garrevan.PO.Tests
             var arquivo = Bytes(25000);
             var id = Adicionar("Baixar" + Guid.NewGuid().ToString("N"), arquivo, "modelo_baixar.pdf");
             var resposta = _site.Http.GetAsync("Template/Download?idTemplateDocumento=" + id).Result;
-            Assert.Equal("modelo_baixar.pdf", resposta.Content.Headers.ContentDisposition.FileName);
+            Assert.Equal("\"modelo_baixar.pdf\"", resposta.Content.Headers.ContentDisposition.FileName);
             Assert.Equal(arquivo, resposta.Content.ReadAsByteArrayAsync().Result);
         }
     }

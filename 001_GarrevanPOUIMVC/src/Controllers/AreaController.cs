@@ -74,6 +74,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             try

@@ -41,7 +41,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             Usuario usuarioLogado = new Usuario() { IdUsuario = 1, IdUsuarioPai = null, IdPerfil = 1 };
             try
             {
-                var teste = _postAppService.BuscarPostsCompartilhadosPorUsuarioPai(usuarioLogado).OrderBy(n => n.DataInclusao).Take(5).ToList();
+                var teste = _postAppService.BuscarPostsCompartilhadosPorUsuarioPai(usuarioLogado).OrderByDescending(n => n.DataInclusao).Take(5).ToList();
                 var homeViewModel = new HomeViewModel();
                 homeViewModel.HomePostViewModel = Mapper.Map<IEnumerable<Domain.DTOs.PostDTO>, IEnumerable<HomePostViewModel>>(teste);
                 return View(homeViewModel);

@@ -1,10 +1,19 @@
+using System.Linq;
 using System.Web;
 using System.Web.Mvc;
+using Garrevan.PO.Application.Interfaces;
 
 namespace Garrevan.PO.UI.MVC.Controllers
 {
     public class LoginController : Controller
     {
+        private readonly IUsuarioAppService _usuarioAppService;
+
+        public LoginController(IUsuarioAppService usuarioAppService)
+        {
+            _usuarioAppService = usuarioAppService;
+        }
+
         // GET: Login
         public ActionResult Index()
         {
@@ -20,7 +29,10 @@ namespace Garrevan.PO.UI.MVC.Controllers
         [ActionName("Index")]
         public ActionResult Login(FormCollection form)
         {
-            if (form["funcional"].ToString() == "1")
+            int funcional;
+            string senha = form["senha"] ?? "";
+            if (int.TryParse(form["funcional"], out funcional) && _usuarioAppService.GetByFilter(u => u.Funcional == funcional && u.Senha == senha
+                                                                                                 && u.Ativo == true && u.DataExclusao == null).Any())
             {
                 return RedirectToAction("Index", "Home");
             }

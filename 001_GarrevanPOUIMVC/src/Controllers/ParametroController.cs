@@ -68,6 +68,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
         #region Delete
         //Delete
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             try

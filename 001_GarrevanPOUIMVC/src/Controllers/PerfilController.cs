@@ -88,6 +88,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
         /// <param name="id"></param>
         /// <returns>Retorn para acao uma request com mensagem success ou error</returns>
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(int? id)
         {
             try

@@ -56,6 +56,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
                 if (perfil.IdPerfil != 0)
                 {
                     PerfilViewModel perfilExistente = Mapper.Map<Perfil, PerfilViewModel>(_perfilAppService.GetById(perfil.IdPerfil));
+                    perfilExistente.lstUsuariosGerencia = CarregarUsuarioGerencias();
                     return View(perfilExistente);
                 }
                 else

@@ -191,6 +191,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
         /// <param name="id"></param>
         /// <returns>Retorn para acao uma request</returns>
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Excluir(int? id)
         {
             try
@@ -262,7 +263,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
                         //Caso true: concatena uma nova string para ficar o nome da imagem único
                         if (System.IO.File.Exists(path + "/" + name))
                         {
-                            name = DateTime.Now.ToString("yyyyMMddHHmmss") + extensao;
+                            name = DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N").Substring(0, 8) + extensao;
                         }
 
                         //Salva a imagem
@@ -286,6 +287,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
                     //Escreve na resposta
                     System.Web.HttpContext.Current.Response.ContentType = "application/json";
                     System.Web.HttpContext.Current.Response.Write(json);
+                    imagem.Dispose();
                 }
             }
         }

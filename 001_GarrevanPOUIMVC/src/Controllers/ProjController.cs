@@ -87,7 +87,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
                     //Total de horas trabalhadas
                     var horasTrabalhadas = _projetoHorasTrabalhadasAppService.GetByFilter(p => p.DataExclusao == null
                                                                                         && p.IdProjeto == projetoViewModel.IdProjeto).ToList();
-                    projetoViewModel.HorasTrabalhadas = horasTrabalhadas.Sum(p => p.MinutosTrabalhados);
+                    projetoViewModel.HorasTrabalhadas = horasTrabalhadas.Sum(p => p.MinutosTrabalhados) / 60m;
                     projetoViewModel.HorasTrabalhadas = Math.Round(Convert.ToDecimal(projetoViewModel.HorasTrabalhadas), 2);
 
                     //carrega riscos
@@ -146,7 +146,9 @@ namespace Garrevan.PO.UI.MVC.Controllers
             {
                 Projeto projetoEntidade = new Projeto();
                 projetoEntidade = _projetoAppService.GetById(projetoViewModel.IdProjeto);
-                TryUpdateModel(projetoEntidade);
+                TryUpdateModel(projetoEntidade, new[] { "NomeProjeto", "PercentualConclusao", "IdProjetoStatus", "IdRisco", "IdUsuarioAnalista", "IdUsuarioDesenvolvedor",
+                                                        "IdUsuarioPontoFocal", "ProjetoNivelOY", "NumeroOY", "DataInicio", "DataEntega", "DataFatal", "DataMuro",
+                                                        "DataLegal", "DataTermino", "DemandaLegal", "CustoHoras", "CustoPorHora" });
 
                 //Alteração Equipe Tecnica
                 var lstIntegrantesProjeto = _integrantesProjetoAppService.GetByFilter(i => i.DataExclusao == null
@@ -217,7 +219,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             {
                 //Salva
                 Domain.Entities.ProjetoHorasTrabalhadas projetoHoraTrabalhadaEntidade = new Domain.Entities.ProjetoHorasTrabalhadas();
-                TryUpdateModel(projetoHoraTrabalhadaEntidade);
+                TryUpdateModel(projetoHoraTrabalhadaEntidade, new[] { "IdProjeto", "DataTrabalhada", "MinutosTrabalhados" });
                 projetoHoraTrabalhadaEntidade.IdUsuarioInclusao = 1;
 
                 _projetoHorasTrabalhadasAppService.Add(projetoHoraTrabalhadaEntidade);
@@ -250,7 +252,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             {
                 Projeto projetoEntidade = new Projeto();
                 projetoEntidade = _projetoAppService.GetById(projetoViewModel.IdProjeto);
-                TryUpdateModel(projetoEntidade);
+                TryUpdateModel(projetoEntidade, new[] { "OutrasInformacoes" });
                 _projetoAppService.Update(projetoEntidade);
                 return Json(new { Tipo = "success", redirectTo = Url.Action("EditarProjeto") + "?id=" + projetoEntidade.IdProjeto });
             }

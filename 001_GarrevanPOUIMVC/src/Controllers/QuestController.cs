@@ -100,7 +100,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             try
             {
                 var questsEstrategista = _questionarioEstrategistaAppService.GetAll().Where(q => 
-                q.DataAbertura == null).OrderBy(q => q.Prioridade).ToList();
+                q.DataAbertura == null && q.DataExclusao == null).OrderBy(q => q.Prioridade).ToList();
 
                 var _questsModel = Mapper.Map<IEnumerable<QuestionarioEstrategista>, IEnumerable<QuestionarioEstrategistaViewModel>>(questsEstrategista);
 
@@ -166,6 +166,8 @@ namespace Garrevan.PO.UI.MVC.Controllers
             }
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Excluir(int? id)
         {
             try

@@ -132,7 +132,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
         {
             try
             {
-                var lstQuestionarioEstrategista = _questionarioEstrategistaAppService.GetAll().Where(q => q.DataAbertura == null)
+                var lstQuestionarioEstrategista = _questionarioEstrategistaAppService.GetAll().Where(q => q.DataAbertura == null && q.DataExclusao == null)
                                                                                           .OrderBy(q => q.Prioridade).ToList();
 
                 var lstQuestionarioEstrategistaViewModel = Mapper.Map<IEnumerable<QuestionarioEstrategista>, IEnumerable<QuestionarioEstrategistaViewModel>>(lstQuestionarioEstrategista);
@@ -193,6 +193,8 @@ namespace Garrevan.PO.UI.MVC.Controllers
             }
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Excluir(int? id)
         {
             try
@@ -287,7 +289,17 @@ namespace Garrevan.PO.UI.MVC.Controllers
 
                 var questionarioEstrategista = Mapper.Map<QuestionarioEstrategistaViewModel, QuestionarioEstrategista>(questionarioEstrategistaViewModel);
 
-                _questionarioEstrategistaAppService.Add(questionarioEstrategista);                
+                if (questionarioEstrategista.IdQuestionarioEstrategista == 0)
+                    _questionarioEstrategistaAppService.Add(questionarioEstrategista);
+                else
+                {
+                    // Um questionário existente muda só nos campos do formulário; etapa, risco, datas e prioridade ficam
+                    questionarioEstrategista = _questionarioEstrategistaAppService.GetById(questionarioEstrategista.IdQuestionarioEstrategista);
+                    TryUpdateModel(questionarioEstrategista, new[] { "NomeQuestionario", "Descricao", "IdCarteira", "IdAssunto", "IdResponsavelParametrizacao", "SLAParametrizacao",
+                                                                     "IdResponsavelHomologacao", "SLAHomologacao", "NecessarioTreinamento", "IdResponsavelTreinamento",
+                                                                     "SLATreinamento", "IdResponsavelImplantacao", "SLAImplantacao", "DiasTotais" });
+                    _questionarioEstrategistaAppService.Update(questionarioEstrategista);
+                }
 
                 // Salvar documentos
                 int key = 0;
@@ -305,11 +317,11 @@ namespace Garrevan.PO.UI.MVC.Controllers
                         Extensao = System.IO.Path.GetExtension(hpf.FileName),
                         NomeOriginal = hpf.FileName,
                         IdUsuarioCriacao = usuario.IdUsuario,
-                        Tamanho = 20,
+                        Tamanho = hpf.ContentLength,
                         Descricao = hpf.FileName
                     };
 
-                    _questionarioDocumentosAppService.Add(qd);
+                    if (hpf.ContentLength > 0) _questionarioDocumentosAppService.Add(qd);
 
                     key++;
 
@@ -473,7 +485,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
                 long dataToRead = myStream.Length;
                 Response.Clear();
                 Response.ContentType = "application/octet-stream";
-                Response.AddHeader("Content-Disposition", "attachment; filename=" + arquivo.NomeOriginal);
+                Response.AddHeader("Content-Disposition", "attachment; filename=\"" + arquivo.NomeOriginal + "\"");
                 Response.AddHeader("Content-Length", myStream.Length.ToString());
 
                 while (dataToRead > 0)

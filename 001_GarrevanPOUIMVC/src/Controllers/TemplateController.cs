@@ -134,6 +134,8 @@ namespace Garrevan.PO.UI.MVC.Controllers
             }
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Excluir(int? idTemplateDocumento)
         {
             try
@@ -187,7 +189,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
                 Response.Clear();
                 Response.ContentType = "application/octet-stream";
 
-                Response.AddHeader("Content-Disposition", "attachment; filename=" + arquivo.NomeOriginal);
+                Response.AddHeader("Content-Disposition", "attachment; filename=\"" + arquivo.NomeOriginal + "\"");
                 // Set the file size
                 Response.AddHeader("Content-Length", strm.Length.ToString());
 

@@ -67,7 +67,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             {
                 if(obj != null)
                 {
-                    var user = Mapper.Map<UsuarioViewModel, Usuario>(obj);
+                    var user = Mapper.Map(obj, _usuarioAppService.GetById(obj.IdUsuario));
                     user.IdPerfil = obj.IdPerfil;
                     user.IdArea = obj.IdArea;
                     _usuarioAppService.Update(user);
@@ -94,6 +94,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
         #region Delete
         //Delete
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult DeleteUsuario(int? id)
         {
 
