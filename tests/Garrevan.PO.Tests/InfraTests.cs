@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using Garrevan.PO.Infra.WebExchange;
 using Microsoft.Exchange.WebServices.Data;
@@ -43,6 +44,19 @@ namespace Garrevan.PO.Tests
 
     public class InfraTests
     {
+        [Fact]
+        public void GetExchangePadrao_EmParalelo_UmaInstanciaPorCaixa()
+        {
+            var caixas = Enumerable.Range(0, 2000).Select(i => Ews.Caixa("par")).ToArray();
+            var obtidas = new Exchange[4, caixas.Length];
+
+            // Four workers ask for the same new mailboxes in the same order, so they meet on each one.
+            Parallel.For(0, 4, t => { for (var i = 0; i < caixas.Length; i++) obtidas[t, i] = Exchange.getExchangePadrao(caixas[i]); });
+
+            for (var i = 0; i < caixas.Length; i++)
+                for (var t = 0; t < 4; t++) Assert.Same(Exchange.getExchangePadrao(caixas[i]), obtidas[t, i]);
+        }
+
         [Fact]
         public void EmailTemplate1_EntregaTituloLogoCopiasRespostaImportanciaEAnexo()
         {

@@ -37,7 +37,7 @@ namespace Garrevan.PO.Infra.WebExchange
                 smtp.Credentials = new NetworkCredential("conta.teste@mail.example", "<SMTP_PASSWORD>");
                 smtp.EnableSsl = true;
                 Console.WriteLine("Sending email...");
-                smtp.Send(mail);
+                using (mail) using (smtp) smtp.Send(mail);
                 return true;
             }
             catch (Exception)

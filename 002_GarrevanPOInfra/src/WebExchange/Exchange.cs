@@ -15,9 +15,10 @@ namespace Garrevan.PO.Infra.WebExchange
     {
         /// <summary>
         /// Cache of one Exchange per mailbox string, shared by every caller in the process and
-        /// never emptied.
+        /// never emptied. Read and filled only under TravaLstExchange.
         /// </summary>
         private static Dictionary<String, Exchange> LstExchange { get; set; }
+        private static readonly object TravaLstExchange = new object();
         public static  Exchange getExchangePadrao(String CaixaAnalisar)
         {
             return getExchangePadrao(CaixaAnalisar, null);
@@ -33,6 +34,8 @@ namespace Garrevan.PO.Infra.WebExchange
         /// </summary>
         public static Exchange getExchangePadrao(String CaixaAnalisar, NetworkCredential nc)
         {
+            lock (TravaLstExchange)
+            {
             if (LstExchange == null)
             {
                 LstExchange = new Dictionary<String, Exchange>();
@@ -46,6 +49,7 @@ namespace Garrevan.PO.Infra.WebExchange
             }
 
             return LstExchange[CaixaAnalisar];
+            }
         }
         #region PROPRIEDADES DE AMBIENTE
         internal Mailbox MbAnalisar { get; set; }
@@ -81,7 +85,7 @@ System.Net.Security.SslPolicyErrors error)
             // Every request from this instance uses the Exchange 2010 SP1 schema and the given
             // time zone for date conversion.
             Servico = new ExchangeService(ExchangeVersion.Exchange2010_SP1, Zone);
-            Servico.Url = new Uri("https://mail.corp.example/ews/exchange.asmx");
+            Servico.Url = new Uri(Endereco);
         }
         private void ConfigurarCredencial(NetworkCredential Credencial)
         {
@@ -514,17 +518,17 @@ System.Net.Security.SslPolicyErrors error)
             while (f == null)
             {
                 String nomeArquivo = String.Format("{0}-{1}-{2}", d_, Email.Sender.Name, Email.Subject).Replace("~","_").Replace("#", "_").Replace("%", "_").Replace("&", "_").Replace("*", "_").Replace(":", "_").Replace("<", "_").Replace(">", "_").Replace("?", "_").Replace("/", "_").Replace("{", "_").Replace("|", "_").Replace("}", "_").Replace(" ", "_").Replace(".", "_").Replace("\\", "_").Replace("\"", "_");                
-                try
-                {
                     // Each Replace makes one pass only. "_." becomes "." and "__" becomes "_"
                     // once, so runs of three or more underscores can remain. path must not end in
                     // a backslash.
                     String FileName = String.Format("{0}\\{1}{2}.xeml", path, nomeArquivo, _p).Replace("_.",".").Replace("__","_");
-                    // CreateNew fails when the file exists. Any failure then retries with the
-                    // suffix _(1), _(2) and so on, up to i = 99.
+                try
+                {
+                    // CreateNew fails when the file exists. Only that failure retries, with the
+                    // suffix _(1), _(2) and so on, up to i = 99; any other error is thrown.
                     f = new FileStream(FileName, FileMode.CreateNew, FileAccess.ReadWrite);
                 }
-                catch (Exception)
+                catch (IOException) when (File.Exists(FileName))
                 {
                     _p = String.Format("_({0})", i.ToString());
                     i++;
@@ -532,10 +536,12 @@ System.Net.Security.SslPolicyErrors error)
                 if (i > 99) break;
             }
                 // The raw MIME content is written as-is, so the .xeml file is the full message,
-                // including its attachments.
+                // including its attachments. The file is closed even if the load or the write throws.
+                using (f)
+                {
                 Email.Load(new PropertySet(ItemSchema.MimeContent));
                 f.Write(Email.MimeContent.Content, 0, Email.MimeContent.Content.Length);
-                f.Close();
+                }
         }
         #endregion
         
