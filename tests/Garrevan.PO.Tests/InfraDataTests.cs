@@ -1,7 +1,12 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
 using Data.Garrevan.STData;
+using Garrevan.PO.Domain.Entities;
+using Garrevan.PO.Infra.Data.Context;
+using Garrevan.PO.Infra.Data.EntityConfig;
 using Xunit;
 
 namespace Garrevan.PO.Tests
@@ -36,6 +41,21 @@ namespace Garrevan.PO.Tests
 
                 Assert.Equal("gravado", tabela.Rows[0]["Valor"]);
             }
+        }
+
+        [Fact]
+        public void ModeloEF_MenuEPermissao_ChavesEstrangeirasValidas()
+        {
+            // A context first, so that EF takes its configuration (SQLite, App.config) before any model is built.
+            new PortalOperacoesContext().Dispose();
+            var modelo = new DbModelBuilder();
+            modelo.Configurations.Add(new UsuarioConfiguration());
+            modelo.Configurations.Add(new AreaConfiguration());
+            modelo.Configurations.Add(new PerfilConfiguration());
+            modelo.Entity<Menu>();
+            modelo.Entity<Permissao>();
+
+            Assert.NotNull(modelo.Build(new DbProviderInfo("System.Data.SqlClient", "2008")).Compile());
         }
     }
 }

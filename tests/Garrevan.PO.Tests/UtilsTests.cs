@@ -50,6 +50,7 @@ namespace Garrevan.PO.Tests
             Assert.Equal("MÉDIO", Utils.GetEnumDescription(EnumsNivelPrioridade.MEDIO));
             Assert.Equal("Garrevan", Utils.GetEnumDescription(Util.Banco.Garrevan));
             Assert.Equal("MÉDIO", EnumsNivelPrioridade.MEDIO.GetEnumDescription<DescriptionAttribute>(d => d.Description));
+            Assert.Equal("0", ((EnumPerfil)0).DescriptionAttr());
             Assert.Equal("MARCO", Util.mesExtenso(3));
             Assert.Equal("", Util.mesExtenso(13));
         }

@@ -12,7 +12,8 @@ namespace Garrevan.PO.Domain.Entities
     {
         [Key]
         public int Id { get; set; }
-        [ForeignKey("Area")]
+        public int? IdArea { get; set; }
+        [ForeignKey("IdArea")]
         public virtual Area Area { get; set; }
         [StringLength(200)]
         public String Nome { get; set; }
@@ -41,7 +42,8 @@ namespace Garrevan.PO.Domain.Entities
         [DisplayFormat(DataFormatString = "{0:MM/dd/yyyy}")]
         public DateTime Dt_Alteracao { get; set; }
 
-        [ForeignKey("Usuario")]
+        public int? IdUsuario { get; set; }
+        [ForeignKey("IdUsuario")]
         public virtual Usuario Usuario { get; set; }
     }
 }

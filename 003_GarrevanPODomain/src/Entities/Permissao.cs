@@ -12,11 +12,13 @@ namespace Garrevan.PO.Domain.Entities
     {
         [Key]
         public int Id { get; set; }
-        [ForeignKey("Perfil")]
+        public int? IdPerfil { get; set; }
+        [ForeignKey("IdPerfil")]
 
         public virtual Perfil Perfil { get; set; }
 
-        [ForeignKey("Menu")]
+        public int? IdMenu { get; set; }
+        [ForeignKey("IdMenu")]
         public virtual Menu Menu { get; set; }
 
         /// <summary>

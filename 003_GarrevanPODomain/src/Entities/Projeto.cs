@@ -86,7 +86,7 @@ namespace Garrevan.PO.Domain.Entities
         [ForeignKey("IdProjetoStatus")]
         public virtual ProjetoStatus ProjetoStatus { get; set; }
 
-        [ForeignKey("IdProjetoRisco")]
+        [ForeignKey("IdRisco")]
         public virtual ProjetoRisco ProjetoRisco { get; set; }
 
 

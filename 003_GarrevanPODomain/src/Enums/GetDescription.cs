@@ -8,13 +8,13 @@ namespace Garrevan.PO.Domain.Enums
     {
         /// <summary>
         /// Returns the Description text when present, otherwise the member name; a value with no
-        /// named member makes GetField return null.
+        /// named member (GetField returns null) gives its number as text, e.g. "0".
         /// </summary>
         public static string DescriptionAttr<T>(this T source)
         {
             FieldInfo fi = source.GetType().GetField(source.ToString());
 
-            DescriptionAttribute[] attributes = (DescriptionAttribute[])fi.GetCustomAttributes(typeof(DescriptionAttribute), false);
+            DescriptionAttribute[] attributes = (DescriptionAttribute[])fi?.GetCustomAttributes(typeof(DescriptionAttribute), false);
 
             if (attributes != null && attributes.Length > 0)
 
