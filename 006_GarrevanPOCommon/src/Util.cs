@@ -514,8 +514,8 @@ namespace Garrevan.PO.Common
                 while (conteudo.Length > 0 && conteudo.Substring(0, 1) == "0")
                     conteudo = conteudo.Substring(1);
             }
-            // Null input goes past the guard and throws here on Clone.
-            return conteudo.Clone().ToString();
+            // Null input goes past the guard and is returned as null.
+            return conteudo?.Clone().ToString();
         }
 
         #endregion

@@ -147,6 +147,13 @@ namespace Garrevan.PO.Tests
 
             Assert.Equal(0, Retry.TryException<int>(() => throw new IOException("fora"), 2, 0));
             Assert.Equal(new[] { "fora", "fora" }, Retry.GetAllErrors().Select(e => e.Message));
+
+            // The errors are this thread's: a call that succeeds on another thread leaves them.
+            var outra = new Thread(() => Retry.Try(() => "ok", 1, 0));
+            outra.Start();
+            outra.Join();
+            Assert.True(Retry.HasError());
+            Assert.Equal(new[] { "fora", "fora" }, Retry.GetAllErrors().Select(e => e.Message));
         }
 
         [Fact]
@@ -164,6 +171,26 @@ namespace Garrevan.PO.Tests
 
             Assert.True(aoParar >= 3);
             Assert.Equal(aoParar, Volatile.Read(ref vezes));
+        }
+
+        [Fact]
+        public void ThreadService_PararDuranteAExecucao_NaoRearma_EIniciarRetoma()
+        {
+            int vezes = 0;
+            ManualResetEventSlim rodando = new ManualResetEventSlim(), solta = new ManualResetEventSlim();
+            var servico = new ThreadService { ProcessoExecucao = () => { Interlocked.Increment(ref vezes); rodando.Set(); solta.Wait(); } }
+                .IntervaloProcessamento(TimeSpan.FromMilliseconds(100)).Iniciar();
+            Assert.True(rodando.Wait(10000));
+
+            servico.Parar();
+            solta.Set();
+            Thread.Sleep(500);
+            Assert.Equal(1, Volatile.Read(ref vezes));
+
+            servico.Iniciar();
+            for (var i = 0; i < 200 && Volatile.Read(ref vezes) < 2; i++) Thread.Sleep(50);
+            servico.Parar();
+            Assert.True(Volatile.Read(ref vezes) >= 2);
         }
 
         private class Upload : HttpPostedFileBase

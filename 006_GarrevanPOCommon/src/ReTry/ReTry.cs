@@ -7,9 +7,10 @@ namespace Garrevan.PO.Common.ReTry
     public static class Retry
     {
         /// <summary>
-        /// A static field shared by all callers and threads, so overlapping calls replace each
-        /// other's error list.
+        /// One error list per thread: the errors of the last Try or TryException on the calling
+        /// thread, null on a thread that has made none.
         /// </summary>
+        [ThreadStatic]
         private static ICollection<Exception> _errors;
 
         public static IEnumerable<Exception> GetAllErrors()
@@ -19,7 +20,7 @@ namespace Garrevan.PO.Common.ReTry
 
         public static bool HasError()
         {
-            return GetAllErrors().Count() > 0;
+            return GetAllErrors()?.Count() > 0;
         }
 
         public static T Try<T>(Func<T> operation, int tentatives = 3, int interval = 10)

@@ -9,10 +9,16 @@ namespace Garrevan.PO.Common.Threads
         #region Atributos
 
         /// <summary>
-        /// The timer is created only by Iniciar, so Parar or a callback before that throws on a
-        /// null reference.
+        /// The timer is created only by Iniciar; Parar before that does nothing.
         /// </summary>
         Timer _Timer;        
+
+        /// <summary>
+        /// Set by Parar and cleared by Iniciar, under _Trava, so that a run in progress does not
+        /// restart the timer once stopped.
+        /// </summary>
+        bool _Parado;
+        readonly object _Trava = new object();
 
         #endregion
 
@@ -62,8 +68,15 @@ namespace Garrevan.PO.Common.Threads
         {
             if (this.ProcessoExecucao != null)
             {
-                // first time in 0 seconds; each time in interval
-                this._Timer = new Timer(ExecutarProcedimento, null, new TimeSpan(0, 0, 0), this._IntervaloProcessamento);
+                lock (this._Trava)
+                {
+                    this._Parado = false;
+                    this._Timer?.Dispose();
+                    // created stopped, so the callback never sees _Timer unassigned; then first
+                    // time in 0 seconds; each time in interval
+                    this._Timer = new Timer(ExecutarProcedimento, null, Timeout.InfiniteTimeSpan, this._IntervaloProcessamento);
+                    this._Timer.Change(new TimeSpan(0, 0, 0), this._IntervaloProcessamento);
+                }
             }
             return this;
         }
@@ -73,7 +86,11 @@ namespace Garrevan.PO.Common.Threads
             if (this.ProcessoExecucao != null)
             {
                 //reset the Timer object, stop call method                
-                this._Timer.Change(Timeout.Infinite, Timeout.Infinite);
+                lock (this._Trava)
+                {
+                    this._Parado = true;
+                    this._Timer?.Change(Timeout.Infinite, Timeout.Infinite);
+                }
             }
             return this;
         }
@@ -87,14 +104,17 @@ namespace Garrevan.PO.Common.Threads
             try
             {
                 // The timer is stopped while the job runs so that runs never overlap; the finally
-                // block restarts it even if the job throws, so the next run is one interval after
-                // the previous one ends.
+                // block restarts it even if the job throws, unless Parar was called meanwhile, so
+                // the next run is one interval after the previous one ends.
                 this._Timer.Change(Timeout.Infinite, Timeout.Infinite);
                 this.ProcessoExecucao();
             }
             finally
             {
-                this._Timer.Change(this._IntervaloProcessamento, this._IntervaloProcessamento);
+                lock (this._Trava)
+                {
+                    if (!this._Parado) this._Timer.Change(this._IntervaloProcessamento, this._IntervaloProcessamento);
+                }
             }
         }
 
