@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Garrevan.PO.Application.AppServices;
 using Garrevan.PO.Application.Interfaces;
 using Garrevan.PO.Domain.Entities;
 using SimpleInjector;
@@ -18,6 +19,7 @@ namespace Garrevan.PO.Tests
     /// <summary>
     /// The fortnightly report (ProcessaEnvioRelatorio) sent through the SMTP stand-in (stubs/smtp/servidor.py).
     /// The call runs in a process of its own under faketime (Relatorio.Main), so that its date can be set.
+    /// Also the lookup of one questionnaire (BuscarQuestionarioPorID) on the questionnaires made here.
     /// </summary>
     public class RelatorioQuinzenalTests : IClassFixture<BancoFixture>
     {
@@ -41,6 +43,7 @@ namespace Garrevan.PO.Tests
                 Assert.True(Chamar(15, smtp));
                 var mensagem = Assert.Single(smtp.Mensagens());
                 Assert.Equal("Relatório Quinzenal", mensagem.Assunto);
+                Assert.Equal(new[] { "carlos.souza@example.com", "joana.pereira@example.com" }, mensagem.Copias.Split(',').Select(c => c.Trim()).OrderBy(c => c));
                 var corpo = mensagem.Corpo;
                 Assert.Equal(abertos, Regex.Matches(corpo, "<tr >").Count);
                 foreach (var nome in vivos) Assert.Single(Regex.Matches(corpo, "<td>" + nome + "</td><td>[^<]*</td><td>").Cast<Match>());
@@ -60,6 +63,22 @@ namespace Garrevan.PO.Tests
                 Assert.Empty(smtp.Mensagens());
             }
             Assert.False(Chamar(15, smtp));
+        }
+
+        [Fact]
+        public void BuscarQuestionarioPorID_SemUsuarioDePriorizacao_EIdDesconhecido()
+        {
+            var nome = Questionario(1, false);
+            using (_banco.Escopo())
+            {
+                var servico = (QuestionarioEstrategistaAppService)_banco.Container.GetInstance<IQuestionarioEstrategistaAppService>();
+                var dto = servico.BuscarQuestionarioPorID(servico.GetByFilter(q => q.NomeQuestionario == nome).Single().IdQuestionarioEstrategista);
+
+                Assert.Equal(nome, dto.NomeQuestionario);
+                Assert.Equal("Joana Pereira", dto.NomeUsuarioCriacao);
+                Assert.Null(dto.NomeUsuarioPriorizacao);
+                Assert.Null(servico.BuscarQuestionarioPorID(-1));
+            }
         }
 
         private string Questionario(int criador, bool excluido)
@@ -155,11 +174,12 @@ namespace Garrevan.PO.Tests
             catch (SocketException) { return false; }
         }
 
-        /// <summary>The messages received: the subject (its =?utf-8?Q? word decoded) and the HTML body (base64, as Mono sends it).</summary>
-        public (string Assunto, string Corpo)[] Mensagens()
+        /// <summary>The messages received: the subject (its =?utf-8?Q? word decoded), the Cc header and the HTML body (base64, as Mono sends it).</summary>
+        public (string Assunto, string Copias, string Corpo)[] Mensagens()
         {
             return Directory.GetFiles(Pasta, "*.eml").Select(File.ReadAllText).Select(eml => (
                 Uri.UnescapeDataString(Regex.Match(eml, @"^Subject: =\?utf-8\?Q\?(.*)\?=\r$", RegexOptions.Multiline).Groups[1].Value.Replace('=', '%')),
+                Regex.Match(eml, @"^Cc: (.*)\r$", RegexOptions.Multiline).Groups[1].Value,
                 Encoding.UTF8.GetString(Convert.FromBase64String(eml.Substring(eml.IndexOf("\r\n\r\n") + 4))))).ToArray();
         }
 

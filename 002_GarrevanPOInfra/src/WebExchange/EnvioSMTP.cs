@@ -8,9 +8,10 @@ namespace Garrevan.PO.Infra.WebExchange
     {
         /// <summary>
         /// Returns true only when Send completes; any exception (bad address, connection,
-        /// authentication or the 5000 ms timeout) yields false with no detail.
+        /// authentication or the 5000 ms timeout) yields false with no detail. copias holds
+        /// space-separated addresses that go in copy (Cc).
         /// </summary>
-        public bool EnviaEmail(string corpo)
+        public bool EnviaEmail(string corpo, string copias = null)
         {
             try
             {
@@ -19,6 +20,7 @@ namespace Garrevan.PO.Infra.WebExchange
 
                 mail.To.Add(new MailAddress("conta.teste@mail.example"));
                 mail.To.Add(new MailAddress("destinatario@empresa.example"));
+                foreach (var c in (copias ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) mail.CC.Add(c);
 
                 Console.WriteLine("Subject");
                 mail.Subject = "Relatório Quinzenal";

@@ -51,16 +51,16 @@ namespace Garrevan.PO.Application.AppServices
             // This instance is replaced by the result of the query below. Only that result reaches
             // the lookups that follow.
             QuestionarioEstrategistaDTO dtoResult = new QuestionarioEstrategistaDTO();
-               // These are inner joins. The questionnaire is returned only if both its
-               // prioritising user and its creator are undeleted and active. For example, if the
-               // creator has Ativo false, no row comes out and FirstOrDefault yields null. The
-               // lookups below then dereference null and throw NullReferenceException. An id that
-               // does not exist or is deleted ends the same way. Each active user list is loaded
-               // into memory with ToList before the join.
-               dtoResult = _questionarioEstrategistaService.GetByFilter(q => q.IdQuestionarioEstrategista == IdQuestionario && q.DataExclusao == null).Join(_usuarioService.GetByFilter(u => u.DataExclusao == null && u.Ativo == true).ToList(),
+               // The prioritising user is a left join: with none set (or not undeleted and
+               // active) the questionnaire still comes out, with empty prioritiser names. The
+               // creator is an inner join, so the questionnaire is returned only if its creator is
+               // undeleted and active. For example, if the creator has Ativo false, no row comes
+               // out and null is returned, as for an id that does not exist or is deleted. Each
+               // active user list is loaded into memory with ToList before the join.
+               dtoResult = _questionarioEstrategistaService.GetByFilter(q => q.IdQuestionarioEstrategista == IdQuestionario && q.DataExclusao == null).GroupJoin(_usuarioService.GetByFilter(u => u.DataExclusao == null && u.Ativo == true).ToList(),
                          quest => quest.IdUsuarioPriorizacao,
-                         usrPriorizacao => usrPriorizacao.IdUsuario,
-                         (quest, usrPriorizacao) => new { quest, usrPriorizacao }).Join(_usuarioService.GetByFilter(u => u.DataExclusao == null && u.Ativo == true).ToList(),
+                         usrPriorizacao => (int?)usrPriorizacao.IdUsuario,
+                         (quest, usrPriorizacao) => new { quest, usrPriorizacao = usrPriorizacao.FirstOrDefault() }).Join(_usuarioService.GetByFilter(u => u.DataExclusao == null && u.Ativo == true).ToList(),
                          d => d.quest.IdUsuarioCriacao,
                          usrCriacao => usrCriacao.IdUsuario,
                          (d, usrCriacao) => new QuestionarioEstrategistaDTO
@@ -76,12 +76,13 @@ namespace Garrevan.PO.Application.AppServices
                              NecessarioTreinamento = d.quest.NecessarioTreinamento,
                              Prioridade = d.quest.Prioridade,
                              NomeQuestionario = d.quest.NomeQuestionario,
-                             NomeAreaUsuarioPriorizacao = d.usrPriorizacao.Area.Nome,
-                             NomeUsuarioPriorizacao = d.usrPriorizacao.Nome,
-                             NomeCargoUsuarioPriorizacao = d.usrPriorizacao.Cargo,
+                             NomeAreaUsuarioPriorizacao = d.usrPriorizacao?.Area.Nome,
+                             NomeUsuarioPriorizacao = d.usrPriorizacao?.Nome,
+                             NomeCargoUsuarioPriorizacao = d.usrPriorizacao?.Cargo,
                              NomeUsuarioCriacao = usrCriacao.Nome
                          }
                          ).FirstOrDefault();
+            if (dtoResult == null) return null;
             // The nullable ids are cast to int, so a null IdAssunto, IdCarteira,
             // IdQuestionarioEtapa or IdQuestionarioRisco throws InvalidOperationException. The
             // name is read straight off GetById's result, so a missing row also throws.
@@ -621,7 +622,8 @@ namespace Garrevan.PO.Application.AppServices
                 // duplicate users depends on GetUsuariosByListIDs.
                 var usuarios = _usuarioService.GetUsuariosByListIDs(IdusuariosCopia);
 
-                // The addresses are joined with spaces, and the string ends with a trailing space.
+                // The addresses are joined with spaces, and the string ends with a trailing space;
+                // EnviaEmail puts each one in copy (Cc).
                 string copias = "";
                 foreach (var ids in usuarios)
                 {
@@ -631,7 +633,7 @@ namespace Garrevan.PO.Application.AppServices
                 // The rows go into the template only after the loop has finished. If there are no
                 // open questionnaires, the table contains just its header row.
                 body = body.Replace("{#grid}", linhasItens);
-                return classEnvio.EnviaEmail(body);
+                return classEnvio.EnviaEmail(body, copias);
             }
             else
             {
