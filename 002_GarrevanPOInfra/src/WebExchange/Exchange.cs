@@ -36,19 +36,19 @@ namespace Garrevan.PO.Infra.WebExchange
         {
             lock (TravaLstExchange)
             {
-            if (LstExchange == null)
-            {
-                LstExchange = new Dictionary<String, Exchange>();
-            }
+                if (LstExchange == null)
+                {
+                    LstExchange = new Dictionary<String, Exchange>();
+                }
 
-            if (!LstExchange.ContainsKey(CaixaAnalisar))
-            {
-                // A blank or whitespace-only key is still cached under its own text, but its
-                // instance gets a null mailbox, so it has no MbAnalisar and no sender address.
-                LstExchange.Add(CaixaAnalisar, new Exchange(nc, CaixaAnalisar.Trim().Length > 0 ? CaixaAnalisar : null, EnderecoPadraoGARREVAN, System.TimeZoneInfo.Local));
-            }
+                if (!LstExchange.ContainsKey(CaixaAnalisar))
+                {
+                    // A blank or whitespace-only key is still cached under its own text, but its
+                    // instance gets a null mailbox, so it has no MbAnalisar and no sender address.
+                    LstExchange.Add(CaixaAnalisar, new Exchange(nc, CaixaAnalisar.Trim().Length > 0 ? CaixaAnalisar : null, EnderecoPadraoGARREVAN, System.TimeZoneInfo.Local));
+                }
 
-            return LstExchange[CaixaAnalisar];
+                return LstExchange[CaixaAnalisar];
             }
         }
         #region PROPRIEDADES DE AMBIENTE
@@ -518,10 +518,10 @@ System.Net.Security.SslPolicyErrors error)
             while (f == null)
             {
                 String nomeArquivo = String.Format("{0}-{1}-{2}", d_, Email.Sender.Name, Email.Subject).Replace("~","_").Replace("#", "_").Replace("%", "_").Replace("&", "_").Replace("*", "_").Replace(":", "_").Replace("<", "_").Replace(">", "_").Replace("?", "_").Replace("/", "_").Replace("{", "_").Replace("|", "_").Replace("}", "_").Replace(" ", "_").Replace(".", "_").Replace("\\", "_").Replace("\"", "_");                
-                    // Each Replace makes one pass only. "_." becomes "." and "__" becomes "_"
-                    // once, so runs of three or more underscores can remain. path must not end in
-                    // a backslash.
-                    String FileName = String.Format("{0}\\{1}{2}.xeml", path, nomeArquivo, _p).Replace("_.",".").Replace("__","_");
+                // Each Replace makes one pass only. "_." becomes "." and "__" becomes "_"
+                // once, so runs of three or more underscores can remain. path must not end in
+                // a backslash.
+                String FileName = String.Format("{0}\\{1}{2}.xeml", path, nomeArquivo, _p).Replace("_.",".").Replace("__","_");
                 try
                 {
                     // CreateNew fails when the file exists. Only that failure retries, with the
@@ -539,8 +539,8 @@ System.Net.Security.SslPolicyErrors error)
                 // including its attachments. The file is closed even if the load or the write throws.
                 using (f)
                 {
-                Email.Load(new PropertySet(ItemSchema.MimeContent));
-                f.Write(Email.MimeContent.Content, 0, Email.MimeContent.Content.Length);
+                    Email.Load(new PropertySet(ItemSchema.MimeContent));
+                    f.Write(Email.MimeContent.Content, 0, Email.MimeContent.Content.Length);
                 }
         }
         #endregion
