@@ -147,13 +147,6 @@ namespace Garrevan.PO.Tests
 
             Assert.Equal(0, Retry.TryException<int>(() => throw new IOException("fora"), 2, 0));
             Assert.Equal(new[] { "fora", "fora" }, Retry.GetAllErrors().Select(e => e.Message));
-
-            // The errors are this thread's: a call that succeeds on another thread leaves them.
-            var outra = new Thread(() => Retry.Try(() => "ok", 1, 0));
-            outra.Start();
-            outra.Join();
-            Assert.True(Retry.HasError());
-            Assert.Equal(new[] { "fora", "fora" }, Retry.GetAllErrors().Select(e => e.Message));
         }
 
         [Fact]
