@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
-using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -29,9 +28,6 @@ namespace Garrevan.PO.Tests
         private static string Junto(string html) => Regex.Replace(html, ">\\s+<", "><");
 
         private HttpResponseMessage Post(string url, params string[] pares) => _site.Post(url, pares);
-
-        /// <summary>Posts to a delete action with the anti-forgery token of its list page.</summary>
-        private HttpResponseMessage Excluir(string url, string lista) => _site.Post(url, "__RequestVerificationToken", _site.Token(lista));
 
         private static string Texto(HttpResponseMessage resposta) => Junto(resposta.Content.ReadAsStringAsync().Result);
 
@@ -98,7 +94,7 @@ namespace Garrevan.PO.Tests
         {
             var nome = Nome("Area");
             var id = CriarArea(nome);
-            Assert.Equal("{\"Message\":\"success\"}", Texto(Excluir("Area/Delete/" + id, "Area/Index")));
+            Assert.Equal("{\"Message\":\"success\"}", Texto(_site.PostComToken("Area/Delete/" + id, "Area/Index")));
             Assert.DoesNotContain(nome, Get("Area/Index"));
             Assert.Equal(nome, Campo(Get("Area/EditArea/" + id), "Nome"));
         }
@@ -124,7 +120,7 @@ namespace Garrevan.PO.Tests
         {
             var nome = Nome("Parametro");
             var id = CriarParametro(nome);
-            Assert.Equal("{\"Mensagem\":\"success\"}", Texto(Excluir("Parametro/Delete/" + id, "Parametro/Index")));
+            Assert.Equal("{\"Mensagem\":\"success\"}", Texto(_site.PostComToken("Parametro/Delete/" + id, "Parametro/Index")));
             Assert.DoesNotContain(nome, Get("Parametro/Index"));
         }
 
@@ -149,7 +145,7 @@ namespace Garrevan.PO.Tests
         {
             var nome = Nome("Perfil");
             var id = CriarPerfil(nome);
-            Assert.Equal("{\"Mensagem\":\"success\"}", Texto(Excluir("Perfil/Delete/" + id, "Perfil/Index")));
+            Assert.Equal("{\"Mensagem\":\"success\"}", Texto(_site.PostComToken("Perfil/Delete/" + id, "Perfil/Index")));
             Assert.DoesNotContain(nome, Get("Perfil/Index"));
         }
 
@@ -201,8 +197,7 @@ namespace Garrevan.PO.Tests
             Assert.False(Post(url, campos).IsSuccessStatusCode);
             Assert.DoesNotContain(novo, Get("Usuario/Index"));
 
-            var token = _site.Token(url);
-            var resposta = Post(url, new[] { "__RequestVerificationToken", token }.Concat(campos).ToArray());
+            var resposta = _site.PostComToken(url, url, campos);
             Assert.Contains("<td>" + novo + "</td><td>9506</td><td>EDIT5</td>", Texto(resposta));
             Assert.Contains("<option selected=\"selected\" value=\"1\">Master</option>", Get(url));
             // the password, which the form doesn't carry, stays
@@ -221,7 +216,7 @@ namespace Garrevan.PO.Tests
             var id = SiteFixture.Sql(NovoUsuario);
             Assert.False(Post("Usuario/DeleteUsuario/" + id).IsSuccessStatusCode);
             Assert.Contains("href=\"/Usuario/EditUsuario/" + id + "\"", Get("Usuario/Index"));
-            Assert.Equal("{\"Mensagem\":\"success\"}", Texto(Excluir("Usuario/DeleteUsuario/" + id, "Usuario/Index")));
+            Assert.Equal("{\"Mensagem\":\"success\"}", Texto(_site.PostComToken("Usuario/DeleteUsuario/" + id, "Usuario/Index")));
             Assert.DoesNotContain("href=\"/Usuario/EditUsuario/" + id + "\"", Get("Usuario/Index"));
         }
     }

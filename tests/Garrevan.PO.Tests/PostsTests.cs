@@ -126,7 +126,7 @@ namespace Garrevan.PO.Tests
         {
             var titulo = Titulo();
             var id = Criar(titulo);
-            Assert.Equal("{\"Mensagem\":\"success\"}", Post("Posts/Excluir", "id", id.ToString(), "__RequestVerificationToken", _site.Token("Posts/Index")));
+            Assert.Equal("{\"Mensagem\":\"success\"}", _site.PostComToken("Posts/Excluir", "Posts/Index", "id", id.ToString()).Content.ReadAsStringAsync().Result);
             Assert.DoesNotContain(titulo, Lista());
             Assert.Empty(Json(id)["lstUsuariosGerencia"]);
         }

@@ -168,7 +168,7 @@ namespace Garrevan.PO.Tests
             var id = Novo(nome);
             Assert.False(_site.Post("QuestionarioEstrategista/Excluir", "id", id).IsSuccessStatusCode); // sem o token
             Assert.Contains(nome, Get("QuestionarioEstrategista/Index"));
-            Assert.Contains("\"ok\":\"success\"", Post("QuestionarioEstrategista/Excluir", "id", id, "__RequestVerificationToken", _site.Token("QuestionarioEstrategista/Index")));
+            Assert.Contains("\"ok\":\"success\"", _site.PostComToken("QuestionarioEstrategista/Excluir", "QuestionarioEstrategista/Index", "id", id).Content.ReadAsStringAsync().Result);
             Assert.DoesNotContain(nome, Get("QuestionarioEstrategista/Index"));
             Assert.Equal("", Prioridade("QuestionarioEstrategista/Priorizacao", nome));
         }
@@ -206,7 +206,7 @@ namespace Garrevan.PO.Tests
         {
             var nome = Nome();
             var id = Novo(nome);
-            Assert.Contains("\"success\":\"success\"", Post("Quest/Excluir", "id", id, "__RequestVerificationToken", _site.Token("Quest/Index")));
+            Assert.Contains("\"success\":\"success\"", _site.PostComToken("Quest/Excluir", "Quest/Index", "id", id).Content.ReadAsStringAsync().Result);
             Assert.DoesNotContain(nome, Get("Quest/Index"));
             Assert.Equal("", Prioridade("Quest/Priorizacao", nome));
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -57,6 +58,12 @@ namespace Garrevan.PO.Tests
             var campos = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>();
             for (var i = 0; i < pares.Length; i += 2) campos.Add(new System.Collections.Generic.KeyValuePair<string, string>(pares[i], pares[i + 1]));
             return Http.PostAsync(url, new FormUrlEncodedContent(campos)).Result;
+        }
+
+        /// <summary>Posts a form with the anti-forgery token of the page at pagina, as that page's form does.</summary>
+        public HttpResponseMessage PostComToken(string url, string pagina, params string[] pares)
+        {
+            return Post(url, new[] { "__RequestVerificationToken", Token(pagina) }.Concat(pares).ToArray());
         }
 
         /// <summary>Runs one SQL statement against the site's database and returns what sqlite3 prints.</summary>

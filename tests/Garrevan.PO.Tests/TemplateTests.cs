@@ -139,11 +139,10 @@ namespace Garrevan.PO.Tests
             var id = Adicionar(nome, Bytes(10), "excluir.pdf");
             Assert.False(_site.Post("Template/Excluir", "idTemplateDocumento", id.ToString()).IsSuccessStatusCode);
             Assert.Contains(nome, _site.Http.GetStringAsync("Template/Index").Result);
-            var token = _site.Token("Template/Index");
-            Assert.Contains("\"error\":\"success\"", _site.Post("Template/Excluir", "idTemplateDocumento", id.ToString(), "__RequestVerificationToken", token).Content.ReadAsStringAsync().Result);
+            Assert.Contains("\"error\":\"success\"", _site.PostComToken("Template/Excluir", "Template/Index", "idTemplateDocumento", id.ToString()).Content.ReadAsStringAsync().Result);
             Assert.DoesNotContain(nome, _site.Http.GetStringAsync("Template/Index").Result);
 
-            var desconhecido = _site.Post("Template/Excluir", "idTemplateDocumento", "999999", "__RequestVerificationToken", token);
+            var desconhecido = _site.PostComToken("Template/Excluir", "Template/Index", "idTemplateDocumento", "999999");
             Assert.Equal(HttpStatusCode.InternalServerError, desconhecido.StatusCode);
             Assert.StartsWith("{\"Message\":", desconhecido.Content.ReadAsStringAsync().Result);
         }
