@@ -7,7 +7,6 @@ using Microsoft.Exchange.WebServices.Data;
 using System.Threading;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
-using Garrevan.PO.Infra.WebExchange1;
 using System.IO;
 namespace Garrevan.PO.Infra.WebExchange
 {
@@ -228,7 +227,7 @@ System.Net.Security.SslPolicyErrors error)
                 // The placeholders are replaced in order: #TITULO#, then #CORPO#, then
                 // #ASSINATURA#. A placeholder written inside Titulo is therefore also replaced by
                 // the later steps.
-                Corpo = Garrevan.PO.Infra.WebExchange1.TemplateEmail.Template1.Replace("#TITULO#",Titulo).Replace("#CORPO#", Corpo.Replace(Environment.NewLine, "<br />")).Replace("#ASSINATURA#", Assinatura);
+                Corpo = Garrevan.PO.Infra.WebExchange.TemplateEmail.Template1.Replace("#TITULO#",Titulo).Replace("#CORPO#", Corpo.Replace(Environment.NewLine, "<br />")).Replace("#ASSINATURA#", Assinatura);
 
                 // Importante sets both high importance and confidential sensitivity. There is no
                 // way to set one without the other.

@@ -1,9 +1,8 @@
-using Garrevan.PO.Infra.WebExchange;
 using Microsoft.Exchange.WebServices.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-namespace Garrevan.PO.Infra.WebExchange1
+namespace Garrevan.PO.Infra.WebExchange
 {
     /// <summary>
     /// Fluent builder for one meeting: every setter returns this so calls can be chained, and the

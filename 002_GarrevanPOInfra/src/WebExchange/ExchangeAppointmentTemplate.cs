@@ -1,7 +1,6 @@
-using Garrevan.PO.Infra.WebExchange;
 using Microsoft.Exchange.WebServices.Data;
 
-namespace Garrevan.PO.Infra.WebExchange1
+namespace Garrevan.PO.Infra.WebExchange
 {
     public class ExchangeAppointmentTemplate:ExchangeAppointment
     {

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace Garrevan.PO.Infra.WebExchange1
+namespace Garrevan.PO.Infra.WebExchange
 {
     /// <summary>
     /// Holds the HTML layout used for notification mail.

@@ -1,4 +1,4 @@
-namespace Garrevan.PO.Infra.WebExchange1
+namespace Garrevan.PO.Infra.WebExchange
 {
     /// <summary>
     /// Opening of the mail templates and the content ids that Exchange attaches the inline images
