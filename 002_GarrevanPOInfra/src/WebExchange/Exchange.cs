@@ -125,8 +125,8 @@ System.Net.Security.SslPolicyErrors error)
             // this call, and they replace any callback installed earlier.
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
-            Int32 _C = 0;
-            String _R = String.Empty;
+            Int32 tentativas = 0;
+            String resultado = String.Empty;
             while (true)
             {
                 try
@@ -135,18 +135,18 @@ System.Net.Security.SslPolicyErrors error)
                     if (CopiarPastaEnviada)
                     {
                         MensagemEnviar.SendAndSaveCopy();
-                        _R = "MENSAGEM ENVIADA COM SUCESSO!";
+                        resultado = "MENSAGEM ENVIADA COM SUCESSO!";
                         break;
                     }
                     MensagemEnviar.Send();
-                    _R = "MENSAGEM ENVIADA COM SUCESSO!";
+                    resultado = "MENSAGEM ENVIADA COM SUCESSO!";
 
                 }
                 catch (ServiceRequestException ex)
                 {
                     if (ex.Message.Contains("401")) throw;
-                    if (_C > 5) throw;
-                    _C++;
+                    if (tentativas > 5) throw;
+                    tentativas++;
                     Thread.Sleep(TimeSpan.FromSeconds(5));
                     continue;
 
@@ -154,7 +154,7 @@ System.Net.Security.SslPolicyErrors error)
                 break;
             }
 
-            return _R;
+            return resultado;
 
         
         }
@@ -329,30 +329,30 @@ System.Net.Security.SslPolicyErrors error)
         /// </summary>
         public Appointment CriarCompromisso(String Assunto, String Corpo, DateTime DataInicio, DateTime DataFim, String Local, List<String> ConvidadosObrigatorios, List<String> ConvidadosOpcionais, List<KeyValuePair<byte[], string>> Anexos)
         {
-            Appointment obj = new Appointment(this._Servico);
+            Appointment compromisso = new Appointment(this._Servico);
 
             if (ConvidadosObrigatorios == null || ConvidadosObrigatorios.Count == 0) throw new ArgumentException("Você deve informar um destinatario obrigatório.");
-            obj.Subject = Assunto;
+            compromisso.Subject = Assunto;
 
-            obj.Body = new MessageBody(Corpo);
-            obj.Start = DataInicio;
-            obj.End = DataFim;
-            obj.Location = Local;
-            foreach (String s in ConvidadosObrigatorios) obj.RequiredAttendees.Add(s);
+            compromisso.Body = new MessageBody(Corpo);
+            compromisso.Start = DataInicio;
+            compromisso.End = DataFim;
+            compromisso.Location = Local;
+            foreach (String s in ConvidadosObrigatorios) compromisso.RequiredAttendees.Add(s);
             if (ConvidadosOpcionais != null && ConvidadosOpcionais.Count > 0)
             {
-                foreach (String s in ConvidadosOpcionais) obj.OptionalAttendees.Add(s);
+                foreach (String s in ConvidadosOpcionais) compromisso.OptionalAttendees.Add(s);
             }
             if (Anexos != null && Anexos.Count > 0)
             {
                 foreach (var anexo in Anexos)
                 {
                     // In each pair, Key is the file content and Value is the attachment name.
-                    obj.Attachments.AddFileAttachment(anexo.Value, anexo.Key);
+                    compromisso.Attachments.AddFileAttachment(anexo.Value, anexo.Key);
                 }
             }
-            obj.Save(SendInvitationsMode.SendToAllAndSaveCopy);
-            return obj;
+            compromisso.Save(SendInvitationsMode.SendToAllAndSaveCopy);
+            return compromisso;
         }
         /// <summary>
         /// id must be the UniqueId of an existing appointment. The cancellation asks for a read
@@ -510,17 +510,17 @@ System.Net.Security.SslPolicyErrors error)
             Email.Load();
             FileStream f = null;
             int i = 1;
-            String _p = String.Empty;
+            String sufixo = String.Empty;
             // Each part is zero-padded to two digits by hand. For example, month 3 becomes "03"
             // and minute 7 becomes "07".
-            String d_ = String.Format("{0}{1}{2}{3}{4} {5}{6}{7}{8}", Email.DateTimeReceived.Year.ToString(), Email.DateTimeReceived.Month > 9 ? "" : "0", Email.DateTimeReceived.Month.ToString(), Email.DateTimeReceived.Day > 9 ? "" : "0", Email.DateTimeReceived.Day.ToString(), Email.DateTimeReceived.Hour > 9 ? "" : "0", Email.DateTimeReceived.Hour.ToString(), Email.DateTimeReceived.Minute > 9 ? "" : "0", Email.DateTimeReceived.Minute.ToString());
+            String dataRecebimento = String.Format("{0}{1}{2}{3}{4} {5}{6}{7}{8}", Email.DateTimeReceived.Year.ToString(), Email.DateTimeReceived.Month > 9 ? "" : "0", Email.DateTimeReceived.Month.ToString(), Email.DateTimeReceived.Day > 9 ? "" : "0", Email.DateTimeReceived.Day.ToString(), Email.DateTimeReceived.Hour > 9 ? "" : "0", Email.DateTimeReceived.Hour.ToString(), Email.DateTimeReceived.Minute > 9 ? "" : "0", Email.DateTimeReceived.Minute.ToString());
             while (f == null)
             {
-                String nomeArquivo = String.Format("{0}-{1}-{2}", d_, Email.Sender.Name, Email.Subject).Replace("~","_").Replace("#", "_").Replace("%", "_").Replace("&", "_").Replace("*", "_").Replace(":", "_").Replace("<", "_").Replace(">", "_").Replace("?", "_").Replace("/", "_").Replace("{", "_").Replace("|", "_").Replace("}", "_").Replace(" ", "_").Replace(".", "_").Replace("\\", "_").Replace("\"", "_");                
+                String nomeArquivo = String.Format("{0}-{1}-{2}", dataRecebimento, Email.Sender.Name, Email.Subject).Replace("~","_").Replace("#", "_").Replace("%", "_").Replace("&", "_").Replace("*", "_").Replace(":", "_").Replace("<", "_").Replace(">", "_").Replace("?", "_").Replace("/", "_").Replace("{", "_").Replace("|", "_").Replace("}", "_").Replace(" ", "_").Replace(".", "_").Replace("\\", "_").Replace("\"", "_");                
                 // Each Replace makes one pass only. "_." becomes "." and "__" becomes "_"
                 // once, so runs of three or more underscores can remain. path must not end in
                 // a backslash.
-                String FileName = String.Format("{0}\\{1}{2}.xeml", path, nomeArquivo, _p).Replace("_.",".").Replace("__","_");
+                String FileName = String.Format("{0}\\{1}{2}.xeml", path, nomeArquivo, sufixo).Replace("_.",".").Replace("__","_");
                 try
                 {
                     // CreateNew fails when the file exists. Only that failure retries, with the
@@ -529,7 +529,7 @@ System.Net.Security.SslPolicyErrors error)
                 }
                 catch (IOException) when (File.Exists(FileName))
                 {
-                    _p = String.Format("_({0})", i.ToString());
+                    sufixo = String.Format("_({0})", i.ToString());
                     i++;
                 }
                 if (i > 99) break;
