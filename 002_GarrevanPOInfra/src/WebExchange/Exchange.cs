@@ -61,7 +61,7 @@ namespace Garrevan.PO.Infra.WebExchange
         /// <summary>
         /// Accepts a server certificate only when the TLS check reported no policy errors.
         /// </summary>
-        private static bool bypassAllCertificateStuff(object sender, System.Security.Cryptography.X509Certificates.X509Certificate cert,
+        private static bool ValidarCertificado(object sender, System.Security.Cryptography.X509Certificates.X509Certificate cert,
 System.Security.Cryptography.X509Certificates.X509Chain chain,
 System.Net.Security.SslPolicyErrors error)
         {
@@ -77,7 +77,7 @@ System.Net.Security.SslPolicyErrors error)
             // handler is kept.
             if (ServicePointManager.ServerCertificateValidationCallback == null)
             {
-                ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(bypassAllCertificateStuff);
+                ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(ValidarCertificado);
                 
 
             }
