@@ -29,23 +29,23 @@ namespace Garrevan.PO.Common.Email
             StringBuilder builder = new StringBuilder();
             builder.AppendLine("<table border=\"1\" cellspacing=\"0\" bordercolor=\"#EA7125\" style=\"width: 100%; border-collapse: collapse;font-family:Verdana;font-size:xx-small;\">");
             builder.AppendLine("<tr style=\"background-color: #F17721;color:#000000;\">");
-            foreach (string str in Colunas)
+            foreach (string coluna in Colunas)
             {
                 // Header and cell text is HTML-encoded, so markup in the data shows as text and
                 // does not break the table.
-                builder.AppendLine("<td style=\"height:5px;text-align:center;font-weight:bold;color:#FFFFFF;\">" + HttpUtility.HtmlEncode(str) + "</td>");
+                builder.AppendLine("<td style=\"height:5px;text-align:center;font-weight:bold;color:#FFFFFF;\">" + HttpUtility.HtmlEncode(coluna) + "</td>");
             }
             builder.AppendLine("</tr>");
-            int num = 0;
-            foreach (string[] strArray2 in Dados)
+            int numeroLinha = 0;
+            foreach (string[] linha in Dados)
             {
-                num++;
+                numeroLinha++;
                 builder.AppendLine("<tr>");
                 // Rows are not checked against the header: a row with more or fewer cells than
                 // Colunas still gets one cell per value.
-                foreach (string str in strArray2)
+                foreach (string celula in linha)
                 {
-                    builder.AppendLine("<td style=\"height:5px;padding-right:10px;padding-left:5px;\">" + HttpUtility.HtmlEncode(str) + "</td>");
+                    builder.AppendLine("<td style=\"height:5px;padding-right:10px;padding-left:5px;\">" + HttpUtility.HtmlEncode(celula) + "</td>");
                 }
                 builder.AppendLine("</tr>");
             }
@@ -281,33 +281,33 @@ namespace Garrevan.PO.Common.Email
         /// METODO PARA GERAR COPIA LOCAL DO EMAIL (.MSG) NO DIRETORIO DA APLICACAO
         /// </summary>
         /// <returns>Caminho do arquivo .msg gerado</returns>
-        public string GeraMSG(string tituloMensagem2, string corpoEmail, string[] emailDestino, string[] emailCC, string remetente, string[] pathAnexoCarta)
+        public string GeraMSG(string tituloMensagem, string corpoEmail, string[] emailDestino, string[] emailCC, string remetente, string[] pathAnexoCarta)
         { 
             // The .msg file is written in the application base directory and named after the
             // message title.
-            string local_PO_18_CopiaEmail = AppDomain.CurrentDomain.BaseDirectory.ToString();
+            string caminhoCopiaEmail = AppDomain.CurrentDomain.BaseDirectory.ToString();
 
             // The trailing separator makes the prefix test below match only paths inside the
             // directory, not a sibling folder whose name starts the same way.
-            string diretorioBase = Path.GetFullPath(local_PO_18_CopiaEmail);
+            string diretorioBase = Path.GetFullPath(caminhoCopiaEmail);
             if (!diretorioBase.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
                 diretorioBase += Path.DirectorySeparatorChar;
             }
 
-            local_PO_18_CopiaEmail += @"\" + tituloMensagem2 + ".msg";
+            caminhoCopiaEmail += @"\" + tituloMensagem + ".msg";
 
             // Rejects a title that would resolve outside the base directory, for example one with
             // "..\" segments.
-            if (!Path.GetFullPath(local_PO_18_CopiaEmail).StartsWith(diretorioBase, StringComparison.OrdinalIgnoreCase))
+            if (!Path.GetFullPath(caminhoCopiaEmail).StartsWith(diretorioBase, StringComparison.OrdinalIgnoreCase))
             {
-                throw new ArgumentException("Título da mensagem inválido para nome de arquivo.", "tituloMensagem2");
+                throw new ArgumentException("Título da mensagem inválido para nome de arquivo.", "tituloMensagem");
             }
 
             // A copy with the same title is deleted first, so the newest save replaces it.
-            if (File.Exists(local_PO_18_CopiaEmail))
+            if (File.Exists(caminhoCopiaEmail))
             {
-                File.Delete(local_PO_18_CopiaEmail);
+                File.Delete(caminhoCopiaEmail);
             }
 
             var app = new Microsoft.Office.Interop.Outlook.Application();
@@ -333,10 +333,10 @@ namespace Garrevan.PO.Common.Email
                 msg.CC = emailCC[0];
             }
 
-            msg.Subject = tituloMensagem2;
+            msg.Subject = tituloMensagem;
             msg.HTMLBody = corpoEmail;
-            msg.SaveAs(local_PO_18_CopiaEmail, Microsoft.Office.Interop.Outlook.OlSaveAsType.olMSG);
-            return local_PO_18_CopiaEmail;
+            msg.SaveAs(caminhoCopiaEmail, Microsoft.Office.Interop.Outlook.OlSaveAsType.olMSG);
+            return caminhoCopiaEmail;
             
         }
         #endregion
