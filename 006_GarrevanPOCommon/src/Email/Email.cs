@@ -285,7 +285,7 @@ namespace Garrevan.PO.Common.Email
         { 
             // The .msg file is written in the application base directory and named after the
             // message title.
-            string caminhoCopiaEmail = AppDomain.CurrentDomain.BaseDirectory.ToString();
+            string caminhoCopiaEmail = AppDomain.CurrentDomain.BaseDirectory;
 
             // The trailing separator makes the prefix test below match only paths inside the
             // directory, not a sibling folder whose name starts the same way.
@@ -347,7 +347,7 @@ namespace Garrevan.PO.Common.Email
 
             if (destinatario != null)
             {
-                destinatario = destinatario.Replace(",", ";").Replace("/", ";").ToString().Replace("#", "@");
+                destinatario = destinatario.Replace(",", ";").Replace("/", ";").Replace("#", "@");
                 foreach (var item in destinatario.Split(';'))
                 {
                     emails.Add(item);
