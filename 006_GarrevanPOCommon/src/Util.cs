@@ -729,10 +729,10 @@ namespace Garrevan.PO.Common
         {
             string valor = e.ToString();
             // GetMember fails with an exception in First when the value has no named member.
-            object[] attributes2 = e.GetType().GetMember(valor).First().GetCustomAttributes(typeof(T), false);
-            if (attributes2.Length > 0)
+            object[] attributes = e.GetType().GetMember(valor).First().GetCustomAttributes(typeof(T), false);
+            if (attributes.Length > 0)
             {
-                T attr = (T)attributes2[0];
+                T attr = (T)attributes[0];
                 string valorSelecionado = selector(attr).ToString();
                 valor = string.IsNullOrWhiteSpace(valorSelecionado) ? valor : valorSelecionado;
             }

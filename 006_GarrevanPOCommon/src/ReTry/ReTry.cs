@@ -67,9 +67,9 @@ namespace Garrevan.PO.Common.ReTry
                     // The sleep comes before each retry, so three attempts with 10 seconds wait 20
                     // seconds in all.
                     if (i > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(interval));
-                    var result2 = operation();
+                    var value = operation();
                     _errors = new List<Exception>();
-                    return result2;
+                    return value;
                 }
                 catch (Exception e)
                 {
