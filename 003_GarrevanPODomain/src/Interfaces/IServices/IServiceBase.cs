@@ -11,7 +11,7 @@ namespace Garrevan.PO.Domain.Interfaces.IServices
     {
         void Add(TEntity obj);
         int AddGetCount(TEntity obj);
-        TEntity GetById(int obj);
+        TEntity GetById(int id);
         IEnumerable<TEntity> GetAll();
         void Update(TEntity obj);
         int UpdateGetCount(TEntity obj);
