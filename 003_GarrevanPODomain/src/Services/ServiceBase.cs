@@ -24,11 +24,11 @@ namespace Garrevan.PO.Domain.Services
         }
 
         /// <summary>
-        /// Despite the name, this returns the repository's AddGetId result, not a count.
+        /// Returns the repository's AddGetCount result, the number of entries written.
         /// </summary>
         public virtual int AddGetCount(TEntity obj)
         {
-            return _repositoryBase.AddGetId(obj);
+            return _repositoryBase.AddGetCount(obj);
         }
 
         public virtual IEnumerable<TEntity> GetAll()

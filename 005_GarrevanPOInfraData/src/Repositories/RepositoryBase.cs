@@ -33,7 +33,7 @@ namespace Garrevan.PO.Infra.Data.Repositories
         /// Returns SaveChanges' count of written entries, for example 1 for a single new row with
         /// no related inserts, not the generated key.
         /// </summary>
-        public virtual int AddGetId(TEntity obj)
+        public virtual int AddGetCount(TEntity obj)
         {
             _dbset.Add(obj);
             return Save();

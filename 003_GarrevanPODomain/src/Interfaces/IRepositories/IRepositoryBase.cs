@@ -12,9 +12,9 @@ namespace Garrevan.PO.Domain.Interfaces.IRepositories
         void Add(TEntity obj);
 
         /// <summary>
-        /// Returns the id assigned to the new row.
+        /// Returns the number of entries written.
         /// </summary>
-        int AddGetId(TEntity obj);
+        int AddGetCount(TEntity obj);
 
         TEntity GetById(int id);
 
