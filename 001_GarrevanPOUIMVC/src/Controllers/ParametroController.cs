@@ -5,7 +5,7 @@ using System.Web.Mvc;
 using AutoMapper;
 using Garrevan.PO.Application.Interfaces;
 using Garrevan.PO.Domain.Entities;
-using Garrevan.PO.UI.MVC.App_Code;
+using Garrevan.PO.Common;
 using Garrevan.PO.UI.MVC.ViewModel;
 
 namespace Garrevan.PO.UI.MVC.Controllers
@@ -76,11 +76,11 @@ namespace Garrevan.PO.UI.MVC.Controllers
                 var param = _parametroAppService.GetById(id);
                 param.DataExclusao = DateTime.Now;
                 _parametroAppService.Update(param);
-                return Json(new e<string>("success"));
+                return Json(new Resposta<string>("success"));
             }
             catch (Exception ex)
             {
-                return Json(new e<string>(ex.Message));
+                return Json(new Resposta<string>(ex.Message));
             }
         }
         #endregion

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
-using Garrevan.PO.UI.MVC.App_Code;
+using Garrevan.PO.Common;
 using Garrevan.PO.UI.MVC.ViewModel;
 using AutoMapper;
 using Garrevan.PO.Application.Interfaces;
@@ -104,11 +104,11 @@ namespace Garrevan.PO.UI.MVC.Controllers
                 user.DataExclusao = DateTime.Now;
                 _usuarioAppService.Update(user);
 
-                return Json(new e<string>("success"));
+                return Json(new Resposta<string>("success"));
             }
             catch (Exception ex)
             {
-                return Json(new e<string>(ex.Message));
+                return Json(new Resposta<string>(ex.Message));
             }
                       
         }
