@@ -1,6 +1,7 @@
 using AutoMapper;
 using Garrevan.PO.Application.Interfaces;
 using Garrevan.PO.Domain.Entities;
+using Garrevan.PO.Domain.Enums;
 using Garrevan.PO.UI.MVC.ViewModel;
 using System;
 using System.Collections.Generic;
@@ -38,7 +39,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
         #region Action Result
         public ActionResult Index()
         {
-            Usuario usuarioLogado = new Usuario() { IdUsuario = 1, IdUsuarioPai = null, IdPerfil = 1 };
+            Usuario usuarioLogado = new Usuario() { IdUsuario = 1, IdUsuarioPai = null, IdPerfil = (int)EnumPerfil.Master };
             try
             {
                 var teste = _postAppService.BuscarPostsCompartilhadosPorUsuarioPai(usuarioLogado).OrderByDescending(n => n.DataInclusao).Take(5).ToList();

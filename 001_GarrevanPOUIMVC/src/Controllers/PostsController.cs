@@ -3,6 +3,7 @@ using Garrevan.PO.Application.Interfaces;
 using Garrevan.PO.Common;
 using Garrevan.PO.Domain.DTOs;
 using Garrevan.PO.Domain.Entities;
+using Garrevan.PO.Domain.Enums;
 using Garrevan.PO.UI.MVC.ViewModel;
 using Newtonsoft.Json;
 using System;
@@ -43,7 +44,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
         /// <returns>Retorna view da listagem de posts</returns>
         public ActionResult Index()
         {
-            var usuario = new Usuario { IdUsuario = 1, IdUsuarioPai = null, IdPerfil = 1 };
+            var usuario = new Usuario { IdUsuario = 1, IdUsuarioPai = null, IdPerfil = (int)EnumPerfil.Master };
             try
             {
 
@@ -385,7 +386,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
                 isValid = false;
             }
             //Caso o tipo de nível de compartilhamento não seja comunidade pelo menos um usuário de gerência deve ser selecionado
-            if(postViewModel.IdNivelCompartilhamento != 1)
+            if(postViewModel.IdNivelCompartilhamento != (int)EnumNivelCompartilhamento.Todos)
             {
                 var selecionado = false;
                 for (int i = 0; i < postViewModel.lstUsuariosGerencia.Count; i++)
