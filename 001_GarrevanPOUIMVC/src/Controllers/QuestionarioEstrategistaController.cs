@@ -89,10 +89,10 @@ namespace Garrevan.PO.UI.MVC.Controllers
                 var QuestionarioEstrategistaViewModel = new QuestionarioEstrategistaViewModel();
 
                 var listUsuarios = _usuarioAppService.GetByFilter(u => u.Ativo == true && u.DataExclusao == null).ToList();
-                QuestionarioEstrategistaViewModel.SLAParametrizacao = Convert.ToInt32((_parametroAppService.GetById(1)).Valor);
-                QuestionarioEstrategistaViewModel.SLAHomologacao = Convert.ToInt32((_parametroAppService.GetById(2)).Valor);
-                QuestionarioEstrategistaViewModel.SLATreinamento = Convert.ToInt32((_parametroAppService.GetById(3)).Valor);
-                QuestionarioEstrategistaViewModel.SLAImplantacao = Convert.ToInt32((_parametroAppService.GetById(4)).Valor);
+                QuestionarioEstrategistaViewModel.SLAParametrizacao = Convert.ToInt32((_parametroAppService.GetById((int)EnumSLAParametroQuestionario.Parametrizacao)).Valor);
+                QuestionarioEstrategistaViewModel.SLAHomologacao = Convert.ToInt32((_parametroAppService.GetById((int)EnumSLAParametroQuestionario.Homologacao)).Valor);
+                QuestionarioEstrategistaViewModel.SLATreinamento = Convert.ToInt32((_parametroAppService.GetById((int)EnumSLAParametroQuestionario.Treinamento)).Valor);
+                QuestionarioEstrategistaViewModel.SLAImplantacao = Convert.ToInt32((_parametroAppService.GetById((int)EnumSLAParametroQuestionario.Implantacao)).Valor);
 
                 var VMListUsuario = Mapper.Map<List<Usuario>, List<UsuarioViewModel>>(listUsuarios);
 
@@ -284,8 +284,8 @@ namespace Garrevan.PO.UI.MVC.Controllers
             if (ValidarForm(questionarioEstrategistaViewModel))
             {
                 questionarioEstrategistaViewModel.lstQuestionarioDocumentos = new List<QuestionarioDocumentosViewModel>();
-                questionarioEstrategistaViewModel.IdQuestionarioRisco = 1;
-                questionarioEstrategistaViewModel.IdQuestionarioEtapa = 5;
+                questionarioEstrategistaViewModel.IdQuestionarioRisco = (int)EnumsQuestionarioRisco.A_iniciar;
+                questionarioEstrategistaViewModel.IdQuestionarioEtapa = (int)EnumsQuestionarioEtapa.AIniciar;
 
                 var questionarioEstrategista = Mapper.Map<QuestionarioEstrategistaViewModel, QuestionarioEstrategista>(questionarioEstrategistaViewModel);
 
@@ -419,7 +419,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             {
                 var questionario = _questionarioEstrategistaAppService.GetById(IdQuestionario);
 
-                questionario.IdQuestionarioEtapa = 2; // CONCLUIDO
+                questionario.IdQuestionarioEtapa = (int)EnumsQuestionarioEtapa.Homologacao; // CONCLUIDO
 
                 _questionarioEstrategistaAppService.Update(questionario);
 
@@ -438,7 +438,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             {
                 var Questionario = _questionarioEstrategistaAppService.GetById(IdQuestionario);
 
-                Questionario.IdQuestionarioEtapa = 1; // Parametrizacao
+                Questionario.IdQuestionarioEtapa = (int)EnumsQuestionarioEtapa.Parametrizacao;
                 Questionario.DataAbertura = DateTime.Now;                
 
                 _questionarioEstrategistaAppService.Update(Questionario);
@@ -459,7 +459,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             {
                 var Questionario = _questionarioEstrategistaAppService.GetById(IdQuestionario);
 
-                Questionario.IdQuestionarioEtapa = 1; // Parametrizacao
+                Questionario.IdQuestionarioEtapa = (int)EnumsQuestionarioEtapa.Parametrizacao;
 
                 _questionarioEstrategistaAppService.Update(Questionario);
 
