@@ -73,9 +73,8 @@ namespace Garrevan.PO.UI.MVC.Controllers
             {
                 //Carregar informações completas de um post
                 var posts = _postAppService.BuscaInfoPostComentarios(Convert.ToInt32(IdPost));
-                var postsModel = new PostViewModel();
                 //Automapper preenche as informações do post automaticamente
-                postsModel = Mapper.Map<PostDTO, PostViewModel>(posts);
+                var postsModel = Mapper.Map<PostDTO, PostViewModel>(posts);
                 return View(postsModel);
             }
             catch (Exception ex)
@@ -98,9 +97,8 @@ namespace Garrevan.PO.UI.MVC.Controllers
             {
                 //Carregar informações completas de um post
                 var posts = _postAppService.BuscaInfoPostComentarios(Convert.ToInt32(Id));
-                var postsModel = new PostViewModel();
                 //Automapper preenche as informações do post automaticamente
-                postsModel = Mapper.Map<PostDTO, PostViewModel>(posts);
+                var postsModel = Mapper.Map<PostDTO, PostViewModel>(posts);
                 //Trandforma o post para json e retorna na propriedade da resposta ajax
                 string postJson = JsonConvert.SerializeObject(postsModel, Formatting.Indented);
                 return Json(postJson);

@@ -144,8 +144,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
         {
             try
             {
-                Projeto projetoEntidade = new Projeto();
-                projetoEntidade = _projetoAppService.GetById(projetoViewModel.IdProjeto);
+                Projeto projetoEntidade = _projetoAppService.GetById(projetoViewModel.IdProjeto);
                 TryUpdateModel(projetoEntidade, new[] { "NomeProjeto", "PercentualConclusao", "IdProjetoStatus", "IdRisco", "IdUsuarioAnalista", "IdUsuarioDesenvolvedor",
                                                         "IdUsuarioPontoFocal", "ProjetoNivelOY", "NumeroOY", "DataInicio", "DataEntega", "DataFatal", "DataMuro",
                                                         "DataLegal", "DataTermino", "DemandaLegal", "CustoHoras", "CustoPorHora" });
@@ -250,8 +249,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
         {
             try
             {
-                Projeto projetoEntidade = new Projeto();
-                projetoEntidade = _projetoAppService.GetById(projetoViewModel.IdProjeto);
+                Projeto projetoEntidade = _projetoAppService.GetById(projetoViewModel.IdProjeto);
                 TryUpdateModel(projetoEntidade, new[] { "OutrasInformacoes" });
                 _projetoAppService.Update(projetoEntidade);
                 return Json(new { Tipo = "success", redirectTo = Url.Action("EditarProjeto") + "?id=" + projetoEntidade.IdProjeto });

@@ -82,13 +82,11 @@ namespace Garrevan.PO.UI.MVC.Controllers
         #region Métodos Privados
         private string ObterNomeRisco(int? idRisco)
         {
-            string nomeRisco = _projetoRiscoAppService.GetById(Convert.ToInt32(idRisco)).DescricaoProjetoRisco;
-            return nomeRisco;
+            return _projetoRiscoAppService.GetById(Convert.ToInt32(idRisco)).DescricaoProjetoRisco;
         }
         private string ObterNomeStatus(int idStatus)
         {
-            string nomeStatus = _projetoStatusAppService.GetById(idStatus).DescricaoProjetoStatus;
-            return nomeStatus;
+            return _projetoStatusAppService.GetById(idStatus).DescricaoProjetoStatus;
         }
         #endregion
     }

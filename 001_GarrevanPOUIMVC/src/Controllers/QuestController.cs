@@ -141,8 +141,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
                     foreach (var idsQuests in listaIds)
                     {
                         i++;
-                        var questionarioEstrategista = new QuestionarioEstrategista();
-                        questionarioEstrategista = _questionarioEstrategistaAppService.GetById(idsQuests.Id);
+                        var questionarioEstrategista = _questionarioEstrategistaAppService.GetById(idsQuests.Id);
 
                         questionarioEstrategista.Prioridade = i;
                         questionarioEstrategista.DataPriorizacao = DateTime.Now;

@@ -170,8 +170,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
                     foreach (var item in lstidsModel)
                     {
                         numPriorizacao++;
-                        var questionario = new QuestionarioEstrategista();
-                        questionario = _questionarioEstrategistaAppService.GetById(item.Id);
+                        var questionario = _questionarioEstrategistaAppService.GetById(item.Id);
                         questionario.Prioridade = numPriorizacao;
                         questionario.DataPriorizacao = DateTime.Now;
                         questionario.IdUsuarioPriorizacao = 1;

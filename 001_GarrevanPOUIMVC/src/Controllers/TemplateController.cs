@@ -29,8 +29,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             try
             {
                 List<TemplateCategoria> lstTemplateCategoria = _templateCategoriaAppService.GetByFilter(t => t.DataExclusao == null).ToList();
-                List<TemplateCategoriaViewModel> lstTemplateCategoriaViewModel = new List<TemplateCategoriaViewModel>();
-                lstTemplateCategoriaViewModel = Mapper.Map<IEnumerable<TemplateCategoria>, IEnumerable<TemplateCategoriaViewModel>>(lstTemplateCategoria).ToList();
+                List<TemplateCategoriaViewModel> lstTemplateCategoriaViewModel = Mapper.Map<IEnumerable<TemplateCategoria>, IEnumerable<TemplateCategoriaViewModel>>(lstTemplateCategoria).ToList();
 
                 foreach (TemplateCategoriaViewModel templateCategoria in lstTemplateCategoriaViewModel)
                 {
@@ -142,8 +141,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
             {
                 if (idTemplateDocumento != null && idTemplateDocumento != 0)
                 {
-                    TemplateDocumento templateDocumento = new TemplateDocumento();
-                    templateDocumento = _templateDocumentoAppService.GetById(Convert.ToInt32(idTemplateDocumento));
+                    TemplateDocumento templateDocumento = _templateDocumentoAppService.GetById(Convert.ToInt32(idTemplateDocumento));
                     templateDocumento.DataExclusao = DateTime.Now;
                     templateDocumento.IdUsuarioExclusao = 1;
                     _templateDocumentoAppService.Update(templateDocumento);
