@@ -88,7 +88,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
                     var horasTrabalhadas = _projetoHorasTrabalhadasAppService.GetByFilter(p => p.DataExclusao == null
                                                                                         && p.IdProjeto == projetoViewModel.IdProjeto).ToList();
                     projetoViewModel.HorasTrabalhadas = horasTrabalhadas.Sum(p => p.MinutosTrabalhados) / 60m;
-                    projetoViewModel.HorasTrabalhadas = Math.Round(Convert.ToDecimal(projetoViewModel.HorasTrabalhadas), 2);
+                    projetoViewModel.HorasTrabalhadas = Math.Round(projetoViewModel.HorasTrabalhadas, 2);
 
                     //carrega riscos
                     projetoViewModel.lstProjetoRiscoViewModel = CarregarRiscos();

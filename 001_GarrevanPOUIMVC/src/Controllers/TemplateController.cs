@@ -172,7 +172,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
         private void TransmitFile(TemplateDocumento arquivo)
         {
             Stream strm = new MemoryStream(arquivo.TemplateDocumentoBin);
-            byte[] byteBuffer = new byte[(int)10000];
+            byte[] byteBuffer = new byte[10000];
             try
             {
                 // Size of the file
