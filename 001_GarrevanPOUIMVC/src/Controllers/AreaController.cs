@@ -36,9 +36,9 @@ namespace Garrevan.PO.UI.MVC.Controllers
         {
             if (ModelState.IsValid)
             {
-                var area2 = Mapper.Map<AreaViewModel, Area>(area);
+                var areaEntidade = Mapper.Map<AreaViewModel, Area>(area);
 
-                _areaAppService.Add(area2);
+                _areaAppService.Add(areaEntidade);
 
                 return RedirectToAction("Index");
             }

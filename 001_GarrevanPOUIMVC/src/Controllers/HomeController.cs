@@ -42,9 +42,9 @@ namespace Garrevan.PO.UI.MVC.Controllers
             Usuario usuarioLogado = new Usuario() { IdUsuario = 1, IdUsuarioPai = null, IdPerfil = (int)EnumPerfil.Master };
             try
             {
-                var teste = _postAppService.BuscarPostsCompartilhadosPorUsuarioPai(usuarioLogado).OrderByDescending(n => n.DataInclusao).Take(5).ToList();
+                var posts = _postAppService.BuscarPostsCompartilhadosPorUsuarioPai(usuarioLogado).OrderByDescending(n => n.DataInclusao).Take(5).ToList();
                 var homeViewModel = new HomeViewModel();
-                homeViewModel.HomePostViewModel = Mapper.Map<IEnumerable<Domain.DTOs.PostDTO>, IEnumerable<HomePostViewModel>>(teste);
+                homeViewModel.HomePostViewModel = Mapper.Map<IEnumerable<Domain.DTOs.PostDTO>, IEnumerable<HomePostViewModel>>(posts);
                 return View(homeViewModel);
             }
             catch (Exception ex)

@@ -51,9 +51,9 @@ namespace Garrevan.PO.UI.MVC.Controllers
                 var lstQuestionarioEstrategista = _questionarioEstrategistaAppService.GetAll().Where(q => q.DataExclusao == null)
                                                                                           .OrderBy(q => q.Prioridade).ToList();
 
-                var QuestionarioEstrategistaViewModel = Mapper.Map<IEnumerable<QuestionarioEstrategista>, IEnumerable<QuestionarioEstrategistaViewModel>>(lstQuestionarioEstrategista);
+                var lstQuestionarioEstrategistaViewModel = Mapper.Map<IEnumerable<QuestionarioEstrategista>, IEnumerable<QuestionarioEstrategistaViewModel>>(lstQuestionarioEstrategista);
 
-                foreach (var item in QuestionarioEstrategistaViewModel)
+                foreach (var item in lstQuestionarioEstrategistaViewModel)
                 {
                     var Carteira = ObterCarteiraPorId(item.IdCarteira);
 
@@ -72,7 +72,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
                     item.NomeQuestionarioRisco = QuestionarioRisco.NomeQuestionarioRisco;
                 }
 
-                return View(QuestionarioEstrategistaViewModel);
+                return View(lstQuestionarioEstrategistaViewModel);
             }
             catch (Exception e)
             {

@@ -61,15 +61,15 @@ namespace Garrevan.PO.UI.MVC.Controllers
 
         [HttpPost]
         [ValidateAntiForgeryToken]
-        public ActionResult EditUsuario(UsuarioViewModel obj)
+        public ActionResult EditUsuario(UsuarioViewModel usuarioViewModel)
         {
             try
             {
-                if(obj != null)
+                if(usuarioViewModel != null)
                 {
-                    var user = Mapper.Map(obj, _usuarioAppService.GetById(obj.IdUsuario));
-                    user.IdPerfil = obj.IdPerfil;
-                    user.IdArea = obj.IdArea;
+                    var user = Mapper.Map(usuarioViewModel, _usuarioAppService.GetById(usuarioViewModel.IdUsuario));
+                    user.IdPerfil = usuarioViewModel.IdPerfil;
+                    user.IdArea = usuarioViewModel.IdArea;
                     _usuarioAppService.Update(user);
                     return RedirectToAction("Index");
                 }
