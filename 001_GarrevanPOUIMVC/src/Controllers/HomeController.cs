@@ -1,6 +1,7 @@
 using AutoMapper;
 using Garrevan.PO.Application.Interfaces;
 using Garrevan.PO.Domain.Entities;
+using Garrevan.PO.Domain.Enums;
 using Garrevan.PO.UI.MVC.ViewModel;
 using System;
 using System.Collections.Generic;
@@ -38,12 +39,12 @@ namespace Garrevan.PO.UI.MVC.Controllers
         #region Action Result
         public ActionResult Index()
         {
-            Usuario usuarioLogado = new Usuario() { IdUsuario = 1, IdUsuarioPai = null, IdPerfil = 1 };
+            Usuario usuarioLogado = new Usuario() { IdUsuario = 1, IdUsuarioPai = null, IdPerfil = (int)EnumPerfil.Master };
             try
             {
-                var teste = _postAppService.BuscarPostsCompartilhadosPorUsuarioPai(usuarioLogado).OrderByDescending(n => n.DataInclusao).Take(5).ToList();
+                var posts = _postAppService.BuscarPostsCompartilhadosPorUsuarioPai(usuarioLogado).OrderByDescending(n => n.DataInclusao).Take(5).ToList();
                 var homeViewModel = new HomeViewModel();
-                homeViewModel.HomePostViewModel = Mapper.Map<IEnumerable<Domain.DTOs.PostDTO>, IEnumerable<HomePostViewModel>>(teste);
+                homeViewModel.HomePostViewModel = Mapper.Map<IEnumerable<Domain.DTOs.PostDTO>, IEnumerable<HomePostViewModel>>(posts);
                 return View(homeViewModel);
             }
             catch (Exception ex)

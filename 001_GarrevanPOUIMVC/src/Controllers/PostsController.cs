@@ -3,6 +3,7 @@ using Garrevan.PO.Application.Interfaces;
 using Garrevan.PO.Common;
 using Garrevan.PO.Domain.DTOs;
 using Garrevan.PO.Domain.Entities;
+using Garrevan.PO.Domain.Enums;
 using Garrevan.PO.UI.MVC.ViewModel;
 using Newtonsoft.Json;
 using System;
@@ -43,7 +44,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
         /// <returns>Retorna view da listagem de posts</returns>
         public ActionResult Index()
         {
-            var usuario = new Usuario { IdUsuario = 1, IdUsuarioPai = null, IdPerfil = 1 };
+            var usuario = new Usuario { IdUsuario = 1, IdUsuarioPai = null, IdPerfil = (int)EnumPerfil.Master };
             try
             {
 
@@ -72,9 +73,8 @@ namespace Garrevan.PO.UI.MVC.Controllers
             {
                 //Carregar informações completas de um post
                 var posts = _postAppService.BuscaInfoPostComentarios(Convert.ToInt32(IdPost));
-                var postsModel = new PostViewModel();
                 //Automapper preenche as informações do post automaticamente
-                postsModel = Mapper.Map<PostDTO, PostViewModel>(posts);
+                var postsModel = Mapper.Map<PostDTO, PostViewModel>(posts);
                 return View(postsModel);
             }
             catch (Exception ex)
@@ -97,9 +97,8 @@ namespace Garrevan.PO.UI.MVC.Controllers
             {
                 //Carregar informações completas de um post
                 var posts = _postAppService.BuscaInfoPostComentarios(Convert.ToInt32(Id));
-                var postsModel = new PostViewModel();
                 //Automapper preenche as informações do post automaticamente
-                postsModel = Mapper.Map<PostDTO, PostViewModel>(posts);
+                var postsModel = Mapper.Map<PostDTO, PostViewModel>(posts);
                 //Trandforma o post para json e retorna na propriedade da resposta ajax
                 string postJson = JsonConvert.SerializeObject(postsModel, Formatting.Indented);
                 return Json(postJson);
@@ -385,7 +384,7 @@ namespace Garrevan.PO.UI.MVC.Controllers
                 isValid = false;
             }
             //Caso o tipo de nível de compartilhamento não seja comunidade pelo menos um usuário de gerência deve ser selecionado
-            if(postViewModel.IdNivelCompartilhamento != 1)
+            if(postViewModel.IdNivelCompartilhamento != (int)EnumNivelCompartilhamento.Todos)
             {
                 var selecionado = false;
                 for (int i = 0; i < postViewModel.lstUsuariosGerencia.Count; i++)

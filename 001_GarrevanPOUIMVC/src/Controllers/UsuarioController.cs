@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
-using Garrevan.PO.UI.MVC.App_Code;
+using Garrevan.PO.Common;
 using Garrevan.PO.UI.MVC.ViewModel;
 using AutoMapper;
 using Garrevan.PO.Application.Interfaces;
@@ -61,15 +61,15 @@ namespace Garrevan.PO.UI.MVC.Controllers
 
         [HttpPost]
         [ValidateAntiForgeryToken]
-        public ActionResult EditUsuario(UsuarioViewModel obj)
+        public ActionResult EditUsuario(UsuarioViewModel usuarioViewModel)
         {
             try
             {
-                if(obj != null)
+                if(usuarioViewModel != null)
                 {
-                    var user = Mapper.Map(obj, _usuarioAppService.GetById(obj.IdUsuario));
-                    user.IdPerfil = obj.IdPerfil;
-                    user.IdArea = obj.IdArea;
+                    var user = Mapper.Map(usuarioViewModel, _usuarioAppService.GetById(usuarioViewModel.IdUsuario));
+                    user.IdPerfil = usuarioViewModel.IdPerfil;
+                    user.IdArea = usuarioViewModel.IdArea;
                     _usuarioAppService.Update(user);
                     return RedirectToAction("Index");
                 }
@@ -104,11 +104,11 @@ namespace Garrevan.PO.UI.MVC.Controllers
                 user.DataExclusao = DateTime.Now;
                 _usuarioAppService.Update(user);
 
-                return Json(new e<string>("success"));
+                return Json(new Resposta<string>("success"));
             }
             catch (Exception ex)
             {
-                return Json(new e<string>(ex.Message));
+                return Json(new Resposta<string>(ex.Message));
             }
                       
         }
