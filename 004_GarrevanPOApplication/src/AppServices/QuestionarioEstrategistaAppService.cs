@@ -48,16 +48,13 @@ namespace Garrevan.PO.Application.AppServices
         /// </summary>
         public QuestionarioEstrategistaDTO BuscarQuestionarioPorID(int IdQuestionario)
         {
-            // This instance is replaced by the result of the query below. Only that result reaches
-            // the lookups that follow.
-            QuestionarioEstrategistaDTO dtoResult = new QuestionarioEstrategistaDTO();
                // The prioritising user is a left join: with none set (or not undeleted and
                // active) the questionnaire still comes out, with empty prioritiser names. The
                // creator is an inner join, so the questionnaire is returned only if its creator is
                // undeleted and active. For example, if the creator has Ativo false, no row comes
                // out and null is returned, as for an id that does not exist or is deleted. Each
                // active user list is loaded into memory with ToList before the join.
-               dtoResult = _questionarioEstrategistaService.GetByFilter(q => q.IdQuestionarioEstrategista == IdQuestionario && q.DataExclusao == null).GroupJoin(_usuarioService.GetByFilter(u => u.DataExclusao == null && u.Ativo == true).ToList(),
+               QuestionarioEstrategistaDTO dtoResult = _questionarioEstrategistaService.GetByFilter(q => q.IdQuestionarioEstrategista == IdQuestionario && q.DataExclusao == null).GroupJoin(_usuarioService.GetByFilter(u => u.DataExclusao == null && u.Ativo == true).ToList(),
                          quest => quest.IdUsuarioPriorizacao,
                          usrPriorizacao => (int?)usrPriorizacao.IdUsuario,
                          (quest, usrPriorizacao) => new { quest, usrPriorizacao = usrPriorizacao.FirstOrDefault() }).Join(_usuarioService.GetByFilter(u => u.DataExclusao == null && u.Ativo == true).ToList(),
