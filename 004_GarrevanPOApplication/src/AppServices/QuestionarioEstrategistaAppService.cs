@@ -80,13 +80,11 @@ namespace Garrevan.PO.Application.AppServices
                          }
                          ).FirstOrDefault();
             if (dtoResult == null) return null;
-            // The nullable ids are cast to int, so a null IdAssunto, IdCarteira,
-            // IdQuestionarioEtapa or IdQuestionarioRisco throws InvalidOperationException. The
-            // name is read straight off GetById's result, so a missing row also throws.
-            dtoResult.NomeAssunto = _assuntoService.GetById((int)dtoResult.IdAssunto).NomeAssunto;
-            dtoResult.NomeCarteira = _carteiraService.GetById((int)dtoResult.IdCarteira).NomeCarteira;
-            dtoResult.NomeQuestionarioEtapa = _questionarioEtapaService.GetById((int)dtoResult.IdQuestionarioEtapa).NomeQuestionarioEtapa;
-            dtoResult.NomeQuestionarioRisco = _questionarioRiscoService.GetById((int)dtoResult.IdQuestionarioRisco).NomeQuestionarioRisco;
+            // The name is read straight off GetById's result, so a missing row throws.
+            dtoResult.NomeAssunto = _assuntoService.GetById(dtoResult.IdAssunto).NomeAssunto;
+            dtoResult.NomeCarteira = _carteiraService.GetById(dtoResult.IdCarteira).NomeCarteira;
+            dtoResult.NomeQuestionarioEtapa = _questionarioEtapaService.GetById(dtoResult.IdQuestionarioEtapa).NomeQuestionarioEtapa;
+            dtoResult.NomeQuestionarioRisco = _questionarioRiscoService.GetById(dtoResult.IdQuestionarioRisco).NomeQuestionarioRisco;
 
             // One active user list is loaded once and shared by all four responsible lists.
             // Changing one of those lists through its property changes the other three as well.
