@@ -620,9 +620,9 @@ namespace Garrevan.PO.Application.AppServices
                 // The addresses are joined with spaces, and the string ends with a trailing space;
                 // EnviaEmail puts each one in copy (Cc).
                 string copias = "";
-                foreach (var ids in usuarios)
+                foreach (var usuario in usuarios)
                 {
-                    copias += ids.Email + " ";
+                    copias += usuario.Email + " ";
                 }
 
                 // The rows go into the template only after the loop has finished. If there are no
