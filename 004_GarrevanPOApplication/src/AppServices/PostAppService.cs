@@ -37,9 +37,9 @@ namespace Garrevan.PO.Application.AppServices
             int cont = 0;
 
            
-            // The cast and the property reads below assume the id exists; a null result from
+            // The property reads below assume the id exists; a null result from
             // GetById would fail here.
-            var posts = (Post) _postService.GetById(IdPost);
+            var posts = _postService.GetById(IdPost);
             postdto.IdPost = posts.IdPost;
             postdto.IdUsuarioCriacao = posts.IdUsuarioCriacao;
             /* Preenche nome usuario */
