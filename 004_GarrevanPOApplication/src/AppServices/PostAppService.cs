@@ -39,19 +39,19 @@ namespace Garrevan.PO.Application.AppServices
            
             // The property reads below assume the id exists; a null result from
             // GetById would fail here.
-            var posts = _postService.GetById(IdPost);
-            postdto.IdPost = posts.IdPost;
-            postdto.IdUsuarioCriacao = posts.IdUsuarioCriacao;
+            var post = _postService.GetById(IdPost);
+            postdto.IdPost = post.IdPost;
+            postdto.IdUsuarioCriacao = post.IdUsuarioCriacao;
             /* Preenche nome usuario */
-            postdto.NomeUsuarioCriacao = _usuarioService.GetById(posts.IdUsuarioCriacao).Nome;
-            postdto.IdNivelCompartilhamento = posts.IdNivelCompartilhamento;
-            postdto.DataInclusao = posts.DataInclusao;
-            postdto.Descricao = posts.Descricao;
-            postdto.Titulo = posts.Titulo;
+            postdto.NomeUsuarioCriacao = _usuarioService.GetById(post.IdUsuarioCriacao).Nome;
+            postdto.IdNivelCompartilhamento = post.IdNivelCompartilhamento;
+            postdto.DataInclusao = post.DataInclusao;
+            postdto.Descricao = post.Descricao;
+            postdto.Titulo = post.Titulo;
 
             postdto.lstPostComentario = new List<PostComentarioDTO>();
             // Only comments with no DataExclusao are shown, so soft-deleted comments stay hidden.
-            foreach (PostComentario cmt in _postComentarioService.GetByFilter(c => c.IdPost == posts.IdPost && c.DataExclusao == null).ToList())
+            foreach (PostComentario cmt in _postComentarioService.GetByFilter(c => c.IdPost == post.IdPost && c.DataExclusao == null).ToList())
             {
                 postdto.lstPostComentario.Add(new PostComentarioDTO());
                 // One user lookup per comment; the DTO is filled by index, so cont must advance
@@ -69,7 +69,7 @@ namespace Garrevan.PO.Application.AppServices
             // Shared users come from the link rows for this post; the same user listed twice
             // yields a repeated id.
             List<int> lstUsuarios =
-                _postNivelCompartUsuarioService.GetByFilter(u => u.IdPost == posts.IdPost).ToList().Select(d => d.IdUsuarioCompartilhado).ToList();
+                _postNivelCompartUsuarioService.GetByFilter(u => u.IdPost == post.IdPost).ToList().Select(d => d.IdUsuarioCompartilhado).ToList();
 
             postdto.lstUsuariosGerencia = _usuarioService.GetUsuariosByListIDs(lstUsuarios).ToList();
 
