@@ -64,8 +64,6 @@ namespace Garrevan.PO.Application.AppServices
                 cont++;
             }
 
-            postdto.lstUsuariosGerencia = new List<Usuario>();
-
             // Shared users come from the link rows for this post; the same user listed twice
             // yields a repeated id.
             List<int> lstUsuarios =
@@ -88,7 +86,7 @@ namespace Garrevan.PO.Application.AppServices
             // A user with a parent looks up posts shared with the parent, not with themselves;
             // with no parent the user's own id is used.
             var posts = _postNivelCompartUsuarioService.GetByFilter(u => u.IdUsuarioCompartilhado == (usuario.IdUsuarioPai?? usuario.IdUsuario)).ToList();
-            var listPost = new List<int>();
+            List<int> listPost;
             // Profile id compared against the administrator enum value; any other profile sees
             // shared posts only.
             if ((int)EnumPerfil.Master == usuario.IdPerfil)
@@ -144,8 +142,6 @@ namespace Garrevan.PO.Application.AppServices
                 #endregion
 
                 #region Preencher Gestores
-
-                postlst[cont].lstUsuariosGerencia = new List<Usuario>();
 
                 List<int> lstUsuarios =
                     _postNivelCompartUsuarioService.GetByFilter(u => u.IdPost == post.IdPost).ToList().
