@@ -123,12 +123,12 @@ namespace Garrevan.PO.Application.AppServices
                 #region Preencher Comentários
 
                 postlst[cont].lstPostComentario = new List<PostComentarioDTO>();
-                List<PostComentario> lstcomp =
+                List<PostComentario> lstComentarios =
                     _postComentarioService.GetByFilter(c => c.IdPost == post.IdPost && c.DataExclusao == null).ToList();
                 // Comment index restarts at zero for each post, because each post owns its own
                 // comment list.
                 int contcmt = 0;
-                foreach (PostComentario coment in lstcomp)
+                foreach (PostComentario coment in lstComentarios)
                 {
                     postlst[cont].lstPostComentario.Add(new PostComentarioDTO());
                     postlst[cont].lstPostComentario[contcmt].NomeUsuarioComentario = _usuarioService.GetById(coment.IdUsuarioComentario).Nome;
