@@ -10,16 +10,15 @@ namespace Garrevan.PO.Application.AppServices
     /// </summary>
     public class OcorrenciaAppService : AppServiceBase<Ocorrencia>, IOcorrenciaAppService
     {
-        private readonly IOcorrenciaService _ocorrenciaAppService;
+        private readonly IOcorrenciaService _ocorrenciaService;
 
         /// <summary>
-        /// The domain service is handed to the base class and also stored locally, even though the
-        /// field's name says app service.
+        /// The domain service is handed to the base class and also stored locally.
         /// </summary>
-        public OcorrenciaAppService(IOcorrenciaService ocorrenciaAppService)
-            : base(ocorrenciaAppService)
+        public OcorrenciaAppService(IOcorrenciaService ocorrenciaService)
+            : base(ocorrenciaService)
         {
-            _ocorrenciaAppService = ocorrenciaAppService;
+            _ocorrenciaService = ocorrenciaService;
         }
 
        
