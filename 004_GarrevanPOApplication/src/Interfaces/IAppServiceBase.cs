@@ -10,7 +10,7 @@ namespace Garrevan.PO.Application.Interfaces
     public interface IAppServiceBase<TEntity> where TEntity : class
     {
         void Add(TEntity obj);
-        TEntity GetById(int obj);
+        TEntity GetById(int id);
         IEnumerable<TEntity> GetAll();
         void Update(TEntity obj);
         /// <summary>
