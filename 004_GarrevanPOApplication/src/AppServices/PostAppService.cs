@@ -37,21 +37,21 @@ namespace Garrevan.PO.Application.AppServices
             int cont = 0;
 
            
-            // The cast and the property reads below assume the id exists; a null result from
+            // The property reads below assume the id exists; a null result from
             // GetById would fail here.
-            var posts = (Post) _postService.GetById(IdPost);
-            postdto.IdPost = posts.IdPost;
-            postdto.IdUsuarioCriacao = posts.IdUsuarioCriacao;
+            var post = _postService.GetById(IdPost);
+            postdto.IdPost = post.IdPost;
+            postdto.IdUsuarioCriacao = post.IdUsuarioCriacao;
             /* Preenche nome usuario */
-            postdto.NomeUsuarioCriacao = _usuarioService.GetById(posts.IdUsuarioCriacao).Nome;
-            postdto.IdNivelCompartilhamento = posts.IdNivelCompartilhamento;
-            postdto.DataInclusao = posts.DataInclusao;
-            postdto.Descricao = posts.Descricao;
-            postdto.Titulo = posts.Titulo;
+            postdto.NomeUsuarioCriacao = _usuarioService.GetById(post.IdUsuarioCriacao).Nome;
+            postdto.IdNivelCompartilhamento = post.IdNivelCompartilhamento;
+            postdto.DataInclusao = post.DataInclusao;
+            postdto.Descricao = post.Descricao;
+            postdto.Titulo = post.Titulo;
 
             postdto.lstPostComentario = new List<PostComentarioDTO>();
             // Only comments with no DataExclusao are shown, so soft-deleted comments stay hidden.
-            foreach (PostComentario cmt in _postComentarioService.GetByFilter(c => c.IdPost == posts.IdPost && c.DataExclusao == null).ToList())
+            foreach (PostComentario cmt in _postComentarioService.GetByFilter(c => c.IdPost == post.IdPost && c.DataExclusao == null).ToList())
             {
                 postdto.lstPostComentario.Add(new PostComentarioDTO());
                 // One user lookup per comment; the DTO is filled by index, so cont must advance
@@ -64,12 +64,10 @@ namespace Garrevan.PO.Application.AppServices
                 cont++;
             }
 
-            postdto.lstUsuariosGerencia = new List<Usuario>();
-
             // Shared users come from the link rows for this post; the same user listed twice
             // yields a repeated id.
             List<int> lstUsuarios =
-                _postNivelCompartUsuarioService.GetByFilter(u => u.IdPost == posts.IdPost).ToList().Select(d => d.IdUsuarioCompartilhado).ToList();
+                _postNivelCompartUsuarioService.GetByFilter(u => u.IdPost == post.IdPost).ToList().Select(d => d.IdUsuarioCompartilhado).ToList();
 
             postdto.lstUsuariosGerencia = _usuarioService.GetUsuariosByListIDs(lstUsuarios).ToList();
 
@@ -88,7 +86,7 @@ namespace Garrevan.PO.Application.AppServices
             // A user with a parent looks up posts shared with the parent, not with themselves;
             // with no parent the user's own id is used.
             var posts = _postNivelCompartUsuarioService.GetByFilter(u => u.IdUsuarioCompartilhado == (usuario.IdUsuarioPai?? usuario.IdUsuario)).ToList();
-            var listPost = new List<int>();
+            List<int> listPost;
             // Profile id compared against the administrator enum value; any other profile sees
             // shared posts only.
             if ((int)EnumPerfil.Master == usuario.IdPerfil)
@@ -125,12 +123,12 @@ namespace Garrevan.PO.Application.AppServices
                 #region Preencher Comentários
 
                 postlst[cont].lstPostComentario = new List<PostComentarioDTO>();
-                List<PostComentario> lstcomp =
+                List<PostComentario> lstComentarios =
                     _postComentarioService.GetByFilter(c => c.IdPost == post.IdPost && c.DataExclusao == null).ToList();
                 // Comment index restarts at zero for each post, because each post owns its own
                 // comment list.
                 int contcmt = 0;
-                foreach (PostComentario coment in lstcomp)
+                foreach (PostComentario coment in lstComentarios)
                 {
                     postlst[cont].lstPostComentario.Add(new PostComentarioDTO());
                     postlst[cont].lstPostComentario[contcmt].NomeUsuarioComentario = _usuarioService.GetById(coment.IdUsuarioComentario).Nome;
@@ -144,8 +142,6 @@ namespace Garrevan.PO.Application.AppServices
                 #endregion
 
                 #region Preencher Gestores
-
-                postlst[cont].lstUsuariosGerencia = new List<Usuario>();
 
                 List<int> lstUsuarios =
                     _postNivelCompartUsuarioService.GetByFilter(u => u.IdPost == post.IdPost).ToList().

@@ -48,16 +48,13 @@ namespace Garrevan.PO.Application.AppServices
         /// </summary>
         public QuestionarioEstrategistaDTO BuscarQuestionarioPorID(int IdQuestionario)
         {
-            // This instance is replaced by the result of the query below. Only that result reaches
-            // the lookups that follow.
-            QuestionarioEstrategistaDTO dtoResult = new QuestionarioEstrategistaDTO();
                // The prioritising user is a left join: with none set (or not undeleted and
                // active) the questionnaire still comes out, with empty prioritiser names. The
                // creator is an inner join, so the questionnaire is returned only if its creator is
                // undeleted and active. For example, if the creator has Ativo false, no row comes
                // out and null is returned, as for an id that does not exist or is deleted. Each
                // active user list is loaded into memory with ToList before the join.
-               dtoResult = _questionarioEstrategistaService.GetByFilter(q => q.IdQuestionarioEstrategista == IdQuestionario && q.DataExclusao == null).GroupJoin(_usuarioService.GetByFilter(u => u.DataExclusao == null && u.Ativo == true).ToList(),
+               QuestionarioEstrategistaDTO dtoResult = _questionarioEstrategistaService.GetByFilter(q => q.IdQuestionarioEstrategista == IdQuestionario && q.DataExclusao == null).GroupJoin(_usuarioService.GetByFilter(u => u.DataExclusao == null && u.Ativo == true).ToList(),
                          quest => quest.IdUsuarioPriorizacao,
                          usrPriorizacao => (int?)usrPriorizacao.IdUsuario,
                          (quest, usrPriorizacao) => new { quest, usrPriorizacao = usrPriorizacao.FirstOrDefault() }).Join(_usuarioService.GetByFilter(u => u.DataExclusao == null && u.Ativo == true).ToList(),
@@ -83,13 +80,11 @@ namespace Garrevan.PO.Application.AppServices
                          }
                          ).FirstOrDefault();
             if (dtoResult == null) return null;
-            // The nullable ids are cast to int, so a null IdAssunto, IdCarteira,
-            // IdQuestionarioEtapa or IdQuestionarioRisco throws InvalidOperationException. The
-            // name is read straight off GetById's result, so a missing row also throws.
-            dtoResult.NomeAssunto = _assuntoService.GetById((int)dtoResult.IdAssunto).NomeAssunto;
-            dtoResult.NomeCarteira = _carteiraService.GetById((int)dtoResult.IdCarteira).NomeCarteira;
-            dtoResult.NomeQuestionarioEtapa = _questionarioEtapaService.GetById((int)dtoResult.IdQuestionarioEtapa).NomeQuestionarioEtapa;
-            dtoResult.NomeQuestionarioRisco = _questionarioRiscoService.GetById((int)dtoResult.IdQuestionarioRisco).NomeQuestionarioRisco;
+            // The name is read straight off GetById's result, so a missing row throws.
+            dtoResult.NomeAssunto = _assuntoService.GetById(dtoResult.IdAssunto).NomeAssunto;
+            dtoResult.NomeCarteira = _carteiraService.GetById(dtoResult.IdCarteira).NomeCarteira;
+            dtoResult.NomeQuestionarioEtapa = _questionarioEtapaService.GetById(dtoResult.IdQuestionarioEtapa).NomeQuestionarioEtapa;
+            dtoResult.NomeQuestionarioRisco = _questionarioRiscoService.GetById(dtoResult.IdQuestionarioRisco).NomeQuestionarioRisco;
 
             // One active user list is loaded once and shared by all four responsible lists.
             // Changing one of those lists through its property changes the other three as well.
@@ -625,9 +620,9 @@ namespace Garrevan.PO.Application.AppServices
                 // The addresses are joined with spaces, and the string ends with a trailing space;
                 // EnviaEmail puts each one in copy (Cc).
                 string copias = "";
-                foreach (var ids in usuarios)
+                foreach (var usuario in usuarios)
                 {
-                    copias += ids.Email + " ";
+                    copias += usuario.Email + " ";
                 }
 
                 // The rows go into the template only after the loop has finished. If there are no
